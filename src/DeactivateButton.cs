@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DeactivateButton : MonoBehaviour {
+
+    void OnDisable() {
+        GetComponent<Collider>().enabled = false;
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class DestroyOnClick : MonoBehaviour {
+
+
+    GameObject MainCam;
+
+
+	void OnEnable () {
+        MainCam = GameObject.Find("OutroCameras/CamOutroMrTee/CamOutroMrTee/OutroCamera");
+        DisableCams();
+
+	}
+
+    void DisableCams() {
+        MainCam.active = false;
+    }
+	
+	
+ void OnClick() {
+
+        MainCam.active = true;
+        Destroy(GameObject.Find("Achievements"));
+    }
+}

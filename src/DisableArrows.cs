@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DisableArrows : MonoBehaviour {
+
+
+	void OnEnable () {
+	
+	}
+	
+}

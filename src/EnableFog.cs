@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EnableFog : MonoBehaviour {
+	
+	// Use this for initialization
+	void Start () {
+		RenderSettings.fog	=true;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; Game Center matchmaking has no behaviour here.
+/// </summary>
+public class GameCenterMatchMake : MonoBehaviour
+{
+}

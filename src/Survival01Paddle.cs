@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Paddle preset with power 0 and size, spin and focus 1. The values are only set in Start, so
+/// reads made before the first frame see zeros.
+/// </summary>
+public class Survival01Paddle : MonoBehaviour {		
+	private int power;
+	private int size;
+	private int spin;
+	private int focus;	
+
+	// Use this for initialization
+	void Start () {
+		InitialValues();
+	}
+
+	// Initial values
+	private void InitialValues() {
+		power = 0;
+		size = 1;
+		spin = 1;
+		focus = 1;
+	}
+
+	// Power getter and setter
+	public int Power {
+		get { return power; }
+		set { power = value; }
+	}
+
+	// Size getter and setter
+	public int Size {
+		get { return size; }
+		set { size = value; }
+	}
+
+	// Spin getter and setter
+	public int Spin {
+		get { return spin; }
+		set { spin = value; }
+	}	
+
+	// Focus getter and setter
+	public int Focus {
+		get { return focus; }
+		set { focus = value; }
+	}
+}
