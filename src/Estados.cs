@@ -23,6 +23,8 @@ public class Estados : MonoBehaviour {
 	public SurvivalAI cpuSurvival;
 
 	public bool checkForLightExtensionActi;
+	// The survival tutorial holds Estado at 4 (nothing plays) until ShowUIAfterSurvivalTutorial sets 1.
+	public enum estado { SurvivalTutorial = 4 }
 	// Use this for initialization
 	void Start () {
 		CP = GetComponent<PuntosScript>();

@@ -45,18 +45,18 @@ public class MenuButtonBackSplit : MonoBehaviour {
 	/// </summary>
 	IEnumerator  setLandscapeAutoRotatation (){
 		
-		if (Input.deviceOrientation == DeviceOrientation.LandscapeLeft) {
+		if (Input.deviceOrientation == UnityEngine.DeviceOrientation.LandscapeLeft) {
 			Screen.orientation =ScreenOrientation.LandscapeLeft;
 		}
-		else if (Input.deviceOrientation == DeviceOrientation.LandscapeRight) {
+		else if (Input.deviceOrientation == UnityEngine.DeviceOrientation.LandscapeRight) {
 			Screen.orientation =ScreenOrientation.LandscapeRight;
 		}
-		else if (Input.deviceOrientation == DeviceOrientation.Portrait ||Input.deviceOrientation == DeviceOrientation.PortraitUpsideDown) {
+		else if (Input.deviceOrientation == UnityEngine.DeviceOrientation.Portrait ||Input.deviceOrientation == UnityEngine.DeviceOrientation.PortraitUpsideDown) {
 			Screen.orientation =ScreenOrientation.LandscapeLeft;
 		}
-		else if (Input.deviceOrientation == DeviceOrientation.FaceDown ||Input.deviceOrientation == DeviceOrientation.FaceUp) {
+		else if (Input.deviceOrientation == UnityEngine.DeviceOrientation.FaceDown ||Input.deviceOrientation == UnityEngine.DeviceOrientation.FaceUp) {
 			Screen.orientation = ScreenOrientation.LandscapeLeft;}
-		else if (Input.deviceOrientation == DeviceOrientation.Unknown){
+		else if (Input.deviceOrientation == UnityEngine.DeviceOrientation.Unknown){
 			Screen.orientation =ScreenOrientation.LandscapeLeft;}
 		
 		yield return new WaitForSeconds (0.1f);

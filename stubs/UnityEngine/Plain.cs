@@ -1,0 +1,213 @@
+// Stand-ins, with no simulation, for the engine's audio, rendering, cameras, particles, trails,
+// animation, quality settings and physics. They hold the state the game sets and reads back;
+// nothing is drawn or heard, and Physics.Raycast hits nothing.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AudioClip : Object
+	{
+		public float length { get { return 1f; } }
+	}
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f, pitch = 1f;
+		public bool loop, mute, playOnAwake;
+		public bool isPlaying { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void Play(ulong delay) { Play(); }
+		public void Stop() { isPlaying = false; }
+		public void Pause() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c) { }
+		public void PlayOneShot(AudioClip c, float volumeScale) { }
+		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
+	}
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+		public static bool pause;
+	}
+
+	public class Texture : Object { public int width, height; }
+	public class Texture2D : Texture { }
+	public class Sprite : Object { }
+	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public Texture mainTexture;
+		public Shader shader;
+		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public void SetColor(string property, Color c) { colors[property] = c; }
+		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
+	}
+	public struct Bounds
+	{
+		public Vector3 center, size;
+		public Vector3 min { get { return center - size * 0.5f; } }
+		public Vector3 max { get { return center + size * 0.5f; } }
+	}
+	public class Renderer : Component
+	{
+		Material shared;
+		public bool enabled = true;
+		public bool castShadows, receiveShadows;
+		public Material material { get { return shared ?? (shared = new Material()); } set { shared = value; } }
+		public Material sharedMaterial { get { return material; } set { material = value; } }
+		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
+		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
+	}
+	public class MeshRenderer : Renderer { }
+	public class SkinnedMeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer { public float time, startWidth, endWidth; }
+	public class LineRenderer : Renderer { }
+	public class ParticleSystem : Component
+	{
+		public bool isPlaying { get; private set; }
+		public bool loop;
+		public float startSize, startSpeed, startLifetime, emissionRate;
+		public Color startColor;
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void Clear() { }
+	}
+	public class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; }
+	public class GUIText : Behaviour { public string text = ""; public Color color = Color.white; }
+	public class GUITexture : Behaviour { public Color color = Color.white; }
+
+	public class Camera : Behaviour
+	{
+		public int cullingMask = -1;
+		public float fieldOfView = 60f, orthographicSize = 5f, depth;
+		public bool orthographic;
+		public Color backgroundColor;
+		public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); } }
+		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
+		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
+	}
+
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public class AnimationClip : Object { public float length = 1f; }
+	public class AnimationState
+	{
+		public string name;
+		public bool enabled;
+		public float normalizedTime, speed = 1f, weight, time, length = 1f;
+		public WrapMode wrapMode;
+		public AnimationClip clip;
+	}
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		public AnimationClip clip;
+		public WrapMode wrapMode;
+		public bool playAutomatically = true;
+		public string playing { get; private set; }
+		public AnimationState this[string n]
+		{
+			get
+			{
+				if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n };
+				return s;
+			}
+		}
+		public bool isPlaying { get { return playing != null; } }
+		public bool IsPlaying(string n) { return playing == n; }
+		public bool Play() { return Play(clip != null ? clip.name : "default"); }
+		public bool Play(string n) { playing = n; this[n].enabled = true; this[n].time = 0; return true; }
+		public bool Play(string n, PlayMode mode) { return Play(n); }
+		public void CrossFade(string n) { Play(n); }
+		public void CrossFade(string n, float fadeLength) { Play(n); }
+		public void Stop() { playing = null; }
+		public void Stop(string n) { if (playing == n) playing = null; }
+		public void Rewind(string n) { this[n].time = 0; }
+		public void Sample() { }
+		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+	}
+	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public class Animator : Behaviour
+	{
+		public float speed = 1f;
+		public void SetTrigger(string n) { }
+		public void SetBool(string n, bool v) { }
+		public void Play(string n) { }
+	}
+
+	public static class QualitySettings
+	{
+		public static int vSyncCount, antiAliasing;
+	}
+	public static class RenderSettings { public static bool fog; }
+	public static class SystemInfo
+	{
+		public static int graphicsMemorySize { get { return 512; } }
+		public static string deviceUniqueIdentifier { get { return "local-device"; } }
+		public static string deviceModel { get { return "host"; } }
+	}
+
+	// Physics: bodies and colliders keep what the game sets; trigger and collision messages reach
+	// scripts when the host sends them.
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public class Collider : Component
+	{
+		public bool enabled = true, isTrigger;
+		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
+		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
+	}
+	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
+	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
+	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; }
+	public class MeshCollider : Collider { }
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity, angularVelocity;
+		public bool isKinematic, useGravity = true, detectCollisions = true;
+		public float mass = 1f, drag, angularDrag;
+		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		public void AddForce(Vector3 force, ForceMode mode) { if (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange) velocity += mode == ForceMode.Impulse ? force / mass : force; }
+		public void MovePosition(Vector3 p) { transform.position = p; }
+		public void Sleep() { }
+		public void WakeUp() { }
+	}
+	public struct RaycastHit
+	{
+		public Vector3 point, normal;
+		public float distance;
+		public Collider collider;
+		public Transform transform { get { return collider != null ? collider.transform : null; } }
+	}
+	public class Collision
+	{
+		public GameObject gameObject;
+		public Collider collider;
+		public Transform transform { get { return gameObject.transform; } }
+	}
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+		public static int NameToLayer(string n) { return -1; }
+	}
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default(RaycastHit); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { hit = default(RaycastHit); return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask) { hit = default(RaycastHit); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { hit = default(RaycastHit); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask) { hit = default(RaycastHit); return false; }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return false; }
+		public static void IgnoreCollision(Collider a, Collider b) { }
+		public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
+	}
+
+	public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
+	public static class Handheld { public static void Vibrate() { } }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs host command scripts against a fresh engine and a fresh data folder.</summary>
+public static class Harness
+{
+	public static string Run(string script)
+	{
+		EngineLoop.Reset();
+		Application.platform = RuntimePlatform.Android;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+		PlayerPrefs.Reload();
+		Resources.root = Interpreter.FindResources(AppContext.BaseDirectory) ?? "Resources";
+		return More(script);
+	}
+
+	/// <summary>Goes on in the same engine and data folder.</summary>
+	public static string More(string script)
+	{
+		var output = new StringWriter();
+		TextWriter old = Console.Out;
+		Console.SetOut(output);
+		try { new Interpreter(output).Run(new StringReader(script)); }
+		finally { Console.SetOut(old); }
+		return output.ToString();
+	}
+}
