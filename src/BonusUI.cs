@@ -57,6 +57,7 @@ public class BonusUI : MonoBehaviour {
 		}
 		popUps.RemoveAll(p => p == null);
 		GameObject popUp = NGUITools.AddChild(anchor, bonusPopUp);
+		popUp.SetActive(true);
 		popUp.GetComponentInChildren<UILabel>().text = text;
 		popUps.Add(popUp);
 		Destroy(popUp, showTime);

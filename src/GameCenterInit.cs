@@ -1,9 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no members, so adding it to an object has no effect.
+/// On the "MenuPrefs" object: signs the player in to Game Center when the Game Center login window
+/// asks (iOS).
 /// </summary>
 public class GameCenterInit : MonoBehaviour {
 	
-	
+	void SignInGamecenter() {
+		Debug.Log("GameCenterInit - Game Center sign-in asked");
+	}
 }

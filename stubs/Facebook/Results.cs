@@ -82,7 +82,7 @@ namespace Facebook.Unity
 
 		public static Result Failed(string error)
 		{
-			Result result = new Result(new Dictionary<string, object>() { { "error", error } });
+			Result result = new Result(new Dictionary<string, object>() { { "error", new Dictionary<string, object>() { { "message", error } } } });
 			result.Error = error;
 			return result;
 		}

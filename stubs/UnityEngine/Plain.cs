@@ -19,6 +19,7 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Play(ulong delay) { Play(); }
+		public void PlayDelayed(float delay) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
@@ -40,6 +41,7 @@ namespace UnityEngine
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Texture mainTexture;
 		public Shader shader;
+		public int renderQueue;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string property, Color c) { colors[property] = c; }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : Color.white; }
@@ -71,8 +73,11 @@ namespace UnityEngine
 		public float startSize, startSpeed, startLifetime, emissionRate;
 		public Color startColor;
 		public void Play() { isPlaying = true; }
+		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
+		public void Stop(bool withChildren) { isPlaying = false; }
 		public void Clear() { }
+		public void Clear(bool withChildren) { }
 	}
 	public class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; }
 	public class GUIText : Behaviour { public string text = ""; public Color color = Color.white; }
@@ -97,6 +102,7 @@ namespace UnityEngine
 		public string name;
 		public bool enabled;
 		public float normalizedTime, speed = 1f, weight, time, length = 1f;
+		public int layer;
 		public WrapMode wrapMode;
 		public AnimationClip clip;
 	}
@@ -124,11 +130,15 @@ namespace UnityEngine
 		public void CrossFade(string n, float fadeLength) { Play(n); }
 		public void Stop() { playing = null; }
 		public void Stop(string n) { if (playing == n) playing = null; }
+		public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
 		public void Rewind(string n) { this[n].time = 0; }
+		public AnimationState CrossFadeQueued(string n) { Play(n); return this[n]; }
+		public AnimationState CrossFadeQueued(string n, float fadeLength, QueueMode mode) { Play(n); return this[n]; }
 		public void Sample() { }
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 	}
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 	public class Animator : Behaviour
 	{
 		public float speed = 1f;
@@ -165,7 +175,7 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true, detectCollisions = true;
+		public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
 		public float mass = 1f, drag, angularDrag;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }

@@ -93,6 +93,7 @@ namespace UnityEngine
 		public static bool autorotateToLandscapeLeft { get; set; }
 		public static bool autorotateToLandscapeRight { get; set; }
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
+		public static void SetResolution(int w, int h, bool fullscreen, int refreshRate) { SetResolution(w, h, fullscreen); }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -147,59 +148,57 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, JsonElement> values;
+		// One table per kind, as the engine keeps them: GetInt on a float key gives the default.
+		sealed class Store
+		{
+			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+		}
+		static Store store;
 		static string loadedFrom;
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
-		static Dictionary<string, JsonElement> Values
+		static Store Values
 		{
 			get
 			{
-				if (values == null || loadedFrom != FilePath)
+				if (store == null || loadedFrom != FilePath)
 				{
 					loadedFrom = FilePath;
-					values = File.Exists(FilePath)
-						? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath))
-						: new Dictionary<string, JsonElement>();
+					store = File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
 				}
-				return values;
+				return store;
 			}
 		}
-		static void Put(string key, object v)
-		{
-			Values[key] = JsonSerializer.SerializeToElement(v);
-			Save();
-		}
+		static void Remove(string key) { Values.ints.Remove(key); Values.floats.Remove(key); Values.strings.Remove(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Values, new JsonSerializerOptions { WriteIndented = true }));
 		}
 		/// <summary>Every saved key with its value, for the host's prefs command.</summary>
-		public static IEnumerable<KeyValuePair<string, string>> All() { return Values.OrderBy(p => p.Key).Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString())); }
+		public static IEnumerable<KeyValuePair<string, string>> All()
+		{
+			return Values.ints.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString()))
+				.Concat(Values.floats.Select(p => new KeyValuePair<string, string>(p.Key, p.Value.ToString("0.0###", System.Globalization.CultureInfo.InvariantCulture))))
+				.Concat(Values.strings.Select(p => new KeyValuePair<string, string>(p.Key, "\"" + p.Value + "\"")))
+				.OrderBy(p => p.Key, StringComparer.Ordinal);
+		}
 		/// <summary>Forgets what was read so that the file is read again.</summary>
-		public static void Reload() { values = null; }
+		public static void Reload() { store = null; }
 
-		public static void SetInt(string key, int v) { Put(key, v); }
-		public static void SetFloat(string key, float v) { Put(key, (double)v); }
-		public static void SetString(string key, string v) { Put(key, v ?? ""); }
+		public static void SetInt(string key, int v) { Remove(key); Values.ints[key] = v; Save(); }
+		public static void SetFloat(string key, float v) { Remove(key); Values.floats[key] = v; Save(); }
+		public static void SetString(string key, string v) { Remove(key); Values.strings[key] = v ?? ""; Save(); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static int GetInt(string key, int def)
-		{
-			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && e.TryGetInt32(out int v) ? v : def;
-		}
+		public static int GetInt(string key, int def) { return Values.ints.TryGetValue(key, out int v) ? v : def; }
 		public static float GetFloat(string key) { return GetFloat(key, 0f); }
-		public static float GetFloat(string key, float def)
-		{
-			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.Number && !e.TryGetInt32(out _) ? (float)e.GetDouble() : def;
-		}
+		public static float GetFloat(string key, float def) { return Values.floats.TryGetValue(key, out float v) ? v : def; }
 		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string def)
-		{
-			return Values.TryGetValue(key, out JsonElement e) && e.ValueKind == JsonValueKind.String ? e.GetString() : def;
-		}
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
+		public static string GetString(string key, string def) { return Values.strings.TryGetValue(key, out string v) ? v : def; }
+		public static bool HasKey(string key) { return Values.ints.ContainsKey(key) || Values.floats.ContainsKey(key) || Values.strings.ContainsKey(key); }
+		public static void DeleteKey(string key) { Remove(key); Save(); }
+		public static void DeleteAll() { store = new Store(); Save(); }
 	}
 
 	public static class Debug
@@ -209,6 +208,7 @@ namespace UnityEngine
 		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest) { }
 	}
 
 	public class TextAsset : Object

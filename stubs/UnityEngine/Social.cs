@@ -11,6 +11,7 @@ namespace UnityEngine
 	public static class Social
 	{
 		public static ISocialPlatform Active { get; set; } = new Local();
+		public static ILocalUser localUser { get { return Active.localUser; } }
 		public static void ReportProgress(string id, double progress, Action<bool> callback) { Active.ReportProgress(id, progress, callback); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
 		public static void LoadAchievements(Action<IAchievement[]> callback) { Active.LoadAchievements(callback); }
@@ -27,8 +28,16 @@ namespace UnityEngine.SocialPlatforms
 		bool completed { get; }
 	}
 
+	public interface ILocalUser
+	{
+		void Authenticate(Action<bool> callback);
+		bool authenticated { get; }
+		string userName { get; }
+	}
+
 	public interface ISocialPlatform
 	{
+		ILocalUser localUser { get; }
 		void ReportProgress(string id, double progress, Action<bool> callback);
 		void ReportScore(long score, string board, Action<bool> callback);
 		void LoadAchievements(Action<IAchievement[]> callback);
@@ -45,6 +54,14 @@ namespace UnityEngine.SocialPlatforms
 			public double percentCompleted { get; set; }
 			public bool completed { get { return percentCompleted >= 100.0; } }
 		}
+		sealed class User : ILocalUser
+		{
+			public bool authenticated { get; private set; }
+			public string userName { get { return authenticated ? "Player" : ""; } }
+			public void Authenticate(Action<bool> callback) { authenticated = true; callback?.Invoke(true); }
+		}
+		readonly User user = new User();
+		public ILocalUser localUser { get { return user; } }
 		readonly Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
 		/// <summary>Every score reported, per leaderboard.</summary>
 		public readonly Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();

@@ -115,6 +115,7 @@ namespace UnityEngine
 			rotation = q * rotation;
 		}
 		public void LookAt(Transform target) { LookAt(target.position); }
+		public void LookAt(Transform target, Vector3 up) { LookAt(target.position, up); }
 		public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position); }
 		public void LookAt(Vector3 worldPosition, Vector3 up) { rotation = Quaternion.LookRotation(worldPosition - position, up); }
 	}

@@ -65,7 +65,7 @@ public class iTween : MonoBehaviour
 		return v;
 	}
 
-	static void Launch(GameObject target, string type, string method, Hashtable args)
+	internal static void Launch(GameObject target, string type, string method, Hashtable args)
 	{
 		iTween tween = target.AddComponent<iTween>();
 		tween.TweenSetup(type, method, new Hashtable(args));

@@ -9,7 +9,9 @@ public class iTweenEvent : MonoBehaviour
 	public enum TweenType
 	{
 		MoveTo, MoveBy, ScaleTo, ScaleBy, ScaleFrom, RotateTo, RotateBy,
-		PunchPosition, PunchScale, ShakePosition, ShakeScale, FadeTo, FadeFrom
+		PunchPosition, PunchScale, ShakePosition, ShakeScale, FadeTo, FadeFrom,
+		/// <summary>A sound cue: nothing is heard here; delay, time and callbacks still run.</summary>
+		Stab
 	}
 
 	public string tweenName = "";
@@ -59,6 +61,7 @@ public class iTweenEvent : MonoBehaviour
 			case TweenType.ShakeScale: iTween.ShakeScale(gameObject, args); break;
 			case TweenType.FadeTo: iTween.FadeTo(gameObject, args); break;
 			case TweenType.FadeFrom: iTween.FadeFrom(gameObject, args); break;
+			case TweenType.Stab: iTween.Launch(gameObject, "stab", "", args); break;
 		}
 	}
 
