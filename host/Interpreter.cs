@@ -77,6 +77,12 @@ public class Interpreter
 					if (t[2] == "down") Input.Press(key); else if (t[2] == "up") Input.Release(key); else throw new ArgumentException("key KEY down/up");
 					break;
 				case "show": Need(t, 2); Show(Object(t[1])); break;
+				case "room": Need(t, 2); Room(t); break;
+				case "network": Need(t, 2); NetworkEvent(t); break;
+				case "rpc":
+					Need(t, 3);
+					Call(Object(t[1]).GetComponents<MonoBehaviour>(), t[2], t.Skip(3).ToList());
+					break;
 				case "prefs": foreach (var p in PlayerPrefs.All()) output.WriteLine("  " + p.Key + " = " + p.Value); break;
 				default: throw new ArgumentException("unknown command " + t[0]);
 			}
@@ -87,7 +93,13 @@ public class Interpreter
 		}
 	}
 
-	static void Need(List<string> t, int n) { if (t.Count < n) throw new ArgumentException("missing arguments"); }
+	static void Need(List<string> t, int n)
+	{
+		if (t.Count < n) throw new ArgumentException("missing arguments");
+		// Names may be quoted when they hold spaces; only values keep their quotes.
+		int names = t[0] == "set" ? 4 : t[0] == "send" || t[0] == "rpc" ? 3 : t[0] == "room" || t[0] == "network" ? 2 : t.Count;
+		for (int i = 1; i < names && i < t.Count; i++) t[i] = t[i].Replace("\"", "");
+	}
 	static bool Bool(string s) { return bool.Parse(s); }
 
 	static List<string> Tokens(string line)
@@ -145,11 +157,73 @@ public class Interpreter
 		if (tag != null) go.tag = tag;
 	}
 
+	// ---------- the services' and the peer's side ----------
+	/// <summary>The Google Play room: `room peer ID NAME` adds a participant; `room METHOD ARGS` calls the game's listener.</summary>
+	void Room(List<string> t)
+	{
+		var rt = GooglePlayGames.PlayGamesPlatform.Instance.RealTime;
+		if (t[1] == "peer") { Need(t, 4); rt.Participants.Add(new GooglePlayGames.BasicApi.Multiplayer.Participant(t[2], t[3].Trim('"'))); return; }
+		if (t[1] == "OnRoomConnected") rt.RoomConnected = Bool(t[2]);
+		if (rt.Listener == null) throw new ArgumentException("no room listener");
+		Call(new object[] { rt.Listener }, t[1], t.Skip(2).ToList());
+	}
+
+	/// <summary>The engine's networking events: connected, failed ERROR, joined, lost.</summary>
+	static void NetworkEvent(List<string> t)
+	{
+		switch (t[1])
+		{
+			case "connected": Network.peerType = NetworkPeerType.Client; EngineLoop.Notify("OnConnectedToServer", null); break;
+			case "failed":
+				Network.peerType = NetworkPeerType.Disconnected;
+				EngineLoop.Notify("OnFailedToConnect", Enum.Parse(typeof(NetworkConnectionError), t[2]));
+				break;
+			case "joined":
+				Network.connections = Network.connections.Concat(new[] { new NetworkPlayer() }).ToArray();
+				EngineLoop.Notify("OnPlayerConnected", new NetworkPlayer());
+				break;
+			case "lost":
+				if (Network.isServer) { Network.connections = new NetworkPlayer[0]; EngineLoop.Notify("OnPlayerDisconnected", new NetworkPlayer()); }
+				else { Network.peerType = NetworkPeerType.Disconnected; EngineLoop.Notify("OnDisconnectedFromServer", NetworkDisconnection.LostConnection); }
+				break;
+			default: throw new ArgumentException("network connected/failed/joined/lost");
+		}
+	}
+
+	/// <summary>Calls the first method of that name whose parameters take the values (a peer's RPC, a service's callback).</summary>
+	static void Call(IEnumerable<object> targets, string name, List<string> args)
+	{
+		foreach (object target in targets)
+			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == name))
+			{
+				ParameterInfo[] ps = m.GetParameters();
+				object[] values;
+				if (ps.Length == 1 && ps[0].ParameterType == typeof(string[])) values = new object[] { args.Select(a => a.Trim('"')).ToArray() };
+				else if (ps.Length == args.Count) values = ps.Select((p, i) => Argument(args[i], p.ParameterType)).ToArray();
+				else continue;
+				try { m.Invoke(target, values); }
+				catch (TargetInvocationException e)
+				{
+					EngineLoop.Exceptions.Add(e.InnerException);
+					Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + name + ")\n" + e.InnerException.StackTrace);
+				}
+				return;
+			}
+		throw new ArgumentException("no method " + name + " taking " + args.Count + " values");
+	}
+
+	static object Argument(string s, Type type)
+	{
+		if (type == typeof(byte[])) return Encoding.UTF8.GetBytes(s.Trim('"'));
+		if (type.FullName == "GooglePlayGames.BasicApi.Multiplayer.Participant")
+			return GooglePlayGames.PlayGamesPlatform.Instance.RealTime.Participants.FirstOrDefault(p => p.ParticipantId == s) ?? throw new ArgumentException("no participant " + s);
+		return Value(s, type);
+	}
+
 	// ---------- set ----------
 	void Set(List<string> t)
 	{
-		GameObject go = Object(t[1]);
-		Component c = go.GetComponent(t[2]) ?? throw new ArgumentException("no " + t[2] + " on " + t[1]);
+		Component c = Component(Object(t[1]), t[2]);
 		string name = t[3];
 		FieldInfo f = null;
 		PropertyInfo p = null;
@@ -163,8 +237,27 @@ public class Interpreter
 		if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
 	}
 
+	/// <summary>A component by type name; TYPE[N] is the Nth (from 0) of several.</summary>
+	static Component Component(GameObject go, string spec)
+	{
+		int index = 0, open = spec.IndexOf('[');
+		if (open > 0) { index = int.Parse(spec.Substring(open + 1).TrimEnd(']')); spec = spec.Substring(0, open); }
+		Component[] all = go.GetComponents<Component>().Where(x => x.GetType().Name == spec || x.GetType().BaseType?.Name == spec).ToArray();
+		return index < all.Length ? all[index] : throw new ArgumentException("no " + spec + " on " + go.name);
+	}
+
 	static object Convert(List<string> values, Type type)
 	{
+		if (typeof(IDictionary).IsAssignableFrom(type))
+		{
+			var dict = (IDictionary)Activator.CreateInstance(type);
+			foreach (string pair in values)
+			{
+				int eq = pair.IndexOf('=');
+				dict[pair.Substring(0, eq)] = Value(pair.Substring(eq + 1), null);
+			}
+			return dict;
+		}
 		Type element = type.IsArray ? type.GetElementType()
 			: type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
 		if (element == null)
@@ -190,16 +283,23 @@ public class Interpreter
 	/// <summary>A typed value: number, true/false, enum member, "text", @PATH or @PATH:TYPE; type null guesses.</summary>
 	static object Value(string s, Type type)
 	{
-		if (s.StartsWith("\"")) return s.Trim('"');
+		if (s.StartsWith("\"")) return s.Trim('"').Replace("\\n", "\n");
+		if (s.StartsWith("asset:")) { var asset = (UnityEngine.Object)Activator.CreateInstance(type, true); asset.name = s.Substring(6); return asset; }
 		if (s == "null") return null;
 		if (s.StartsWith("@"))
 		{
-			string[] parts = s.Substring(1).Split(':');
+			string[] parts = s.Substring(1).Replace("\"", "").Split(':');
 			GameObject go = Object(parts[0]);
-			if (parts.Length > 1) return go.GetComponent(parts[1]) ?? throw new ArgumentException("no " + parts[1] + " on " + parts[0]);
+			if (parts.Length > 1) return Component(go, parts[1]);
 			if (type != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
 			if (type == typeof(Transform)) return go.transform;
 			return go;
+		}
+		if (s.StartsWith("(") && s.EndsWith(")"))
+		{
+			float[] n = s.Trim('(', ')').Split(',').Select(Float).ToArray();
+			if (n.Length == 2) return new Vector2(n[0], n[1]);
+			return new Vector3(n[0], n[1], n[2]);
 		}
 		if (type == null)
 		{

@@ -3592,6 +3592,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 	/// </summary>
 	public void generarSideSpin(int tipo, float valor)
 	{
+		ballPrevSpinPosition = transform.position;
 		if (tipo == 1)
 		{
 			ivx = valor * 1.5f;

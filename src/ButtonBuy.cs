@@ -513,7 +513,7 @@ public class ButtonBuy : MonoBehaviour {
 				paddleButton = GameObject.Find("Button_Champion/Button_Select_Tween/Button_Select");
 				break;
 			case "master":
-				paddleButton = GameObject.Find("Button_Slayer/Button_Select_Tween/Button_Select");
+				paddleButton = GameObject.Find("Button_Master/Button_Select_Tween/Button_Select");
 				break;
 			case "idol":
 				paddleButton = GameObject.Find("Button_Idol/Button_Select_Tween/Button_Select");

@@ -50,7 +50,7 @@ public class ButtonConfirmation : MonoBehaviour {
 		{
 			if(Application.loadedLevelName != "MainMenu")
 			{
-				PanelLose = GameObject.Find ("UI Root (2D)/Camera/Anchor/PanelLose");
+				PanelLose = GameObject.Find ("UI Root (2D)/Camera/Anchor").transform.FindChild("PanelLose").gameObject;
 			}
 			else
 			{

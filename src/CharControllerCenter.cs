@@ -96,6 +96,7 @@ public class CharControllerCenter : MonoBehaviour {
         else if (currentCharacter == "yoko") {
             ArrayListInitialValuesYoko();
         }
+        PaddlePositionSampler();
     }
 
     void FixedUpdate() {

@@ -143,8 +143,8 @@ public class FacebookAchievement : MonoBehaviour
 		if (Facebook.Unity.FB.IsLoggedIn && TestConnection.TestInternetConnection()) 
 		{
 			Debug.Log ("Va a subir un achievement con la direccion: "+idAchievement );
-			Debug.Log ("http://www.velvitor.com/facebookServ/achievements/"+idAchievement.ToString()+".html" );
-			var publishParams = new Dictionary<string, string>() {{ "achievement","http://www.velvitor.com/facebookServ/achievements/"+idAchievement.ToString()+".html"}};
+			Debug.Log ("http://www.studio.example/facebookServ/achievements/"+idAchievement.ToString()+".html" );
+			var publishParams = new Dictionary<string, string>() {{ "achievement","http://www.studio.example/facebookServ/achievements/"+idAchievement.ToString()+".html"}};
 			Facebook.Unity.FB.API("/me/achievements", Facebook.Unity.HttpMethod.POST, LogCallbackFacebook, publishParams);
 			Debug.Log ("Subio el achievement");
 		}

@@ -243,7 +243,7 @@ public class FacebookInit : MonoBehaviour {
 		// its own.
 		if(FB.IsLoggedIn&&TestConnection.TestInternetConnection()){
 			print("Va a borrar el achievement: " + idAchievement);
-			string call=("/me/achievements?achievement=http://www.studio.example/facebookServe/achievements/"+ idAchievement.ToString()+".html");
+			string call=("/me/achievements?achievement=http://www.studio.example/facebookServ/achievements/"+ idAchievement.ToString()+".html");
 			FB.API(call, HttpMethod.DELETE, LogCallbackFacebook);
 		}
 	}

@@ -83,6 +83,7 @@ public class FacebookShare : MonoBehaviour
 	{
 		//Publish Score on Wall and Score History
 		if (ClickSharedButton) {
+			PublishScoreFacebook ((int)Math.Min (currentscore, INT_MAX));
 			// Publish the shared score to facebook
 			PublishFacebookFeed (); 
 		}
@@ -152,7 +153,7 @@ public class FacebookShare : MonoBehaviour
 
 			// In the survival dojo scene, login goes through the welcome window instead of asking
 			// for publish permission here.
-			if(Application.loadedLevelName == "Dojo- Survival- Dev")
+			if(Application.loadedLevelName == "Dojo- Survival- Alex")
 			{
 				GameObject.Find("GameState").GetComponent<SurvivalUI>().ActivateFacebookWelcomeWindow ();
 			}

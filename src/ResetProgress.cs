@@ -120,7 +120,7 @@ public class ResetProgress : MonoBehaviour
 		EncryptedPlayerPrefs.SetInt("scoredPoints", 0);
 		EncryptedPlayerPrefs.SetInt("gamesWon", 0);
 		EncryptedPlayerPrefs.SetInt("gamesLost", 0);
-		EncryptedPlayerPrefs.SetInt("record", 0);
+		EncryptedPlayerPrefs.SetString("record", "0");
 		EncryptedPlayerPrefs.SetInt("totalTargets", 0);
 		EncryptedPlayerPrefs.SetInt("onlineStreak", 0);
 		EncryptedPlayerPrefs.SetInt("maxOnlineStreak", 0);

@@ -22,6 +22,8 @@ public class SetLanguage : MonoBehaviour {
         // Naming the language in US English yields "Spanish" rather than "español", matching the
         // keys below.
         string language = defloc.Call<string>("getDisplayLanguage", USloc); // force English display
+        // A language chosen on the debug console is saved and wins over the device's.
+        language = EncryptedPlayerPrefs.GetString("Language", language);
         print("Language " + language);
 		
 		// Any other device language falls back to English.

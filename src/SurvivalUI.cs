@@ -940,7 +940,7 @@ public class SurvivalUI : MonoBehaviour {
 			iTween.StopByName(multiplierTimeUI,"Sale");
 			yield return new WaitForSeconds(0.02f);
 			if(multiplierLabel.activeSelf){
-				iTweenEvent.GetEvent(multiplierLabel, "Enter").Play();
+				iTweenEvent.GetEvent(multiplierLabel, "Entra").Play();
 			}
 			if(multiplierTimeUI.activeSelf){
 				iTweenEvent.GetEvent(multiplierTimeUI, "Entra").Play();

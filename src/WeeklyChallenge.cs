@@ -417,9 +417,6 @@ public class WeeklyChallenge : MonoBehaviour {
             Debug.Log("DeliverChallengePrize - entre los tres primeros lugares, entregando...");
             EncryptedPlayerPrefs.SetInt("giftcoins", prize);
             ShowPrizeNotificacion(currentPosition);
-            // This call has no null check, so it requires an object named NotificationManager to
-            // exist in the loaded scene.
-            GameObject.Find("NotificationManager").SendMessage("ShowCoinsNotification");
             EncryptedPlayerPrefs.SetInt("coins", coins + prize);
         }
     }

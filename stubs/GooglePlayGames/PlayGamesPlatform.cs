@@ -32,7 +32,7 @@ namespace GooglePlayGames
 		public string UserDisplayName = "Player";
 		public string UserId = "local_player";
 
-		/// <summary>Total steps of incremental achievements, by id; an id not listed completes in one step.</summary>
+		/// <summary>Achievements set up on the service with their total steps, by id (1 for a standard one); an id not listed completes in one step.</summary>
 		public readonly Dictionary<string, int> TotalSteps = new Dictionary<string, int>();
 		/// <summary>Steps reported so far, by achievement id.</summary>
 		public readonly Dictionary<string, int> Steps = new Dictionary<string, int>();
@@ -119,6 +119,15 @@ namespace GooglePlayGames
 			if (!TotalSteps.TryGetValue(achievementId, out total)) total = 1;
 			Debug.Log("PlayGames: achievement " + achievementId + " at step " + done + " of " + total);
 			ReportProgress(achievementId, Math.Min(100.0, 100.0 * done / total), callback);
+		}
+
+		/// <summary>The service lists every achievement set up for the game (TotalSteps), earned or not.</summary>
+		public override void LoadAchievements(Action<IAchievement[]> callback)
+		{
+			if (authenticated)
+				foreach (string id in TotalSteps.Keys)
+					if (!achievements.ContainsKey(id)) achievements[id] = new Achievement { id = id };
+			base.LoadAchievements(callback);
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)

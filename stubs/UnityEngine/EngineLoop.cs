@@ -51,6 +51,9 @@ namespace UnityEngine
 			Exceptions.Clear();
 			pendingLevel = null; fixedAccumulator = 0f;
 			Time.Reset();
+			Input.Reset();
+			Network.Disconnect();
+			NetworkView.sent.Clear();
 			Application.ResetLevels();
 		}
 

@@ -109,7 +109,8 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		public AnimationClip clip;
+		// The scene's default clip (no assets here: every Animation is taken to have one).
+		public AnimationClip clip = new AnimationClip { name = "default" };
 		public WrapMode wrapMode;
 		public bool playAutomatically = true;
 		public string playing { get; private set; }
@@ -117,7 +118,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n };
+				// There are no assets here: a clip the game names is taken to be on the component.
+				if (!states.TryGetValue(n, out AnimationState s)) states[n] = s = new AnimationState { name = n, clip = new AnimationClip { name = n } };
 				return s;
 			}
 		}

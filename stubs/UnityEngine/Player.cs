@@ -129,6 +129,7 @@ namespace UnityEngine
 			pendingDown.Clear(); pendingUp.Clear();
 		}
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
+		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); axes.Clear(); touches = new Touch[0]; mousePosition = Vector3.zero; }
 
 		public static bool GetKey(KeyCode k) { return held.Contains(k); }
 		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
@@ -235,8 +236,13 @@ namespace UnityEngine
 				byte[] data = File.ReadAllBytes(file);
 				return new TextAsset { name = Path.GetFileName(path), text = System.Text.Encoding.UTF8.GetString(data), bytes = data };
 			}
-			// No art here: a blank placeholder of the asked type, named after the path.
-			if (type == typeof(Object) || type == typeof(GameObject)) return new GameObject(Path.GetFileName(path), true);
+			// No art here: a blank placeholder of the asked type, named after the path, unless the host
+			// built the prefab at that path under an inactive root object named "Resources".
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				Transform prefab = EngineLoop.SceneObjects().FirstOrDefault(g => g.name == "Resources" && g.transform.parent == null)?.transform.Find(path);
+				return prefab != null ? prefab.gameObject : new GameObject(Path.GetFileName(path), true);
+			}
 			var placeholder = (Object)Activator.CreateInstance(type, true);
 			placeholder.name = Path.GetFileName(path);
 			return placeholder;

@@ -48,7 +48,7 @@ namespace UnityEngine.SocialPlatforms
 	/// <summary>A platform that keeps achievements and scores in memory.</summary>
 	public class Local : ISocialPlatform
 	{
-		sealed class Achievement : IAchievement
+		protected sealed class Achievement : IAchievement
 		{
 			public string id { get; set; }
 			public double percentCompleted { get; set; }
@@ -62,7 +62,7 @@ namespace UnityEngine.SocialPlatforms
 		}
 		readonly User user = new User();
 		public ILocalUser localUser { get { return user; } }
-		readonly Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
+		protected readonly Dictionary<string, Achievement> achievements = new Dictionary<string, Achievement>();
 		/// <summary>Every score reported, per leaderboard.</summary>
 		public readonly Dictionary<string, List<long>> scores = new Dictionary<string, List<long>>();
 
@@ -85,7 +85,7 @@ namespace UnityEngine.SocialPlatforms
 			Debug.Log("Social: score " + score + " on " + board);
 			callback?.Invoke(true);
 		}
-		public void LoadAchievements(Action<IAchievement[]> callback)
+		public virtual void LoadAchievements(Action<IAchievement[]> callback)
 		{
 			callback?.Invoke(Authenticated ? achievements.Values.Cast<IAchievement>().ToArray() : new IAchievement[0]);
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -14,9 +15,11 @@ public static class Harness
 		Application.platform = RuntimePlatform.Android;
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		PlayerPrefs.Reload();
-		Resources.root = Interpreter.FindResources(AppContext.BaseDirectory) ?? "Resources";
+		Resources.root = Interpreter.FindResources(SourceFolder()) ?? "Resources";
 		return More(script);
 	}
+
+	static string SourceFolder([CallerFilePath] string file = "") { return Path.GetDirectoryName(file); }
 
 	/// <summary>Goes on in the same engine and data folder.</summary>
 	public static string More(string script)
