@@ -71,12 +71,30 @@ public class Interpreter
 					else if (t[3] == "up") Input.Release(KeyCode.Mouse0);
 					else if (t[3] != "held") throw new ArgumentException("mouse X Y down/held/up");
 					break;
+				case "touch":
+					Need(t, 2);
+					if (t[1] == "none") { Input.touches = new Touch[0]; break; }
+					Need(t, 5);
+					int finger = int.Parse(t[1]);
+					var touch = new Touch { fingerId = finger, position = new Vector2(Float(t[2]), Float(t[3])), phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), t[4], true) };
+					Input.touches = Input.touches.Where(x => x.fingerId != finger).Concat(new[] { touch }).OrderBy(x => x.fingerId).ToArray();
+					break;
 				case "key":
 					Need(t, 3);
 					KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), t[1], true);
 					if (t[2] == "down") Input.Press(key); else if (t[2] == "up") Input.Release(key); else throw new ArgumentException("key KEY down/up");
 					break;
 				case "show": Need(t, 2); Show(Object(t[1])); break;
+				case "seed": Need(t, 2); UnityEngine.Random.seed = int.Parse(t[1]); break;
+				case "online":
+					Need(t, 2);
+					Application.internetReachability = Bool(t[1]) ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+					break;
+				case "games":
+					Need(t, 4);
+					if (t[1] != "achievement") throw new ArgumentException("games achievement ID STEPS");
+					GooglePlayGames.PlayGamesPlatform.Instance.TotalSteps[t[2]] = int.Parse(t[3]);
+					break;
 				case "room": Need(t, 2); Room(t); break;
 				case "network": Need(t, 2); NetworkEvent(t); break;
 				case "rpc":

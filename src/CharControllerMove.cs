@@ -108,8 +108,8 @@ public class CharControllerMove : MonoBehaviour {
       ArrayListInitialValuesSlay ();
     }
 
-    if (currentGame == GameType.tutorial || currentGame == GameType.survival) {
-        // Only tutorial and survival fill the two tables. Other game types leave them empty.
+    if (currentGame == GameType.tutorial || currentGame == GameType.survival || currentGame == GameType.tournament) {
+        // Tutorial, survival and the cups (Slay, Hal) fill the two tables the swings read.
         PaddlePositionSampler ();
     }
     

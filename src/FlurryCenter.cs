@@ -198,9 +198,9 @@ public class FlurryCenter : MonoBehaviour {
 			string saveScore = string.Empty;
 			
 			switch(record) {
-			// Callers must pass the key spelled exactly "mutliplier". Any key other than these two
-			// leaves saveScore empty, and that empty name is still logged.
-			case "mutliplier":
+			// Any key other than these two leaves saveScore empty, and that empty name is still
+			// logged.
+			case "multiplier":
 				saveScore = MultiplierAnalytics(recordValue);
 				break;
 			case "hits":

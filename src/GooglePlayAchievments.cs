@@ -394,6 +394,7 @@ public class GooglePlayAchievments : MonoBehaviour {
                 if (success)
                 {
                     print("Achievement upload successful. ID: " + achievementId);
+                    EncryptedPlayerPrefs.SetInt(achievementId + "completedIncremental", 0);
                 }
                 else
                 {

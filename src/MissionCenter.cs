@@ -182,6 +182,7 @@ public class MissionCenter : MonoBehaviour
 	/// match.
 	/// </summary>
 	void Start(){
+		puntosSurv = this.GetComponent<PuntosSurvival>();
 		if (EncryptedPlayerPrefs.GetInt("mission3complete", 0) == 0 && EncryptedPlayerPrefs.GetInt("mission1complete", 0) == 0 && EncryptedPlayerPrefs.GetInt("mission2complete", 0) == 0) {
 			MissionCenterStart();
 		}

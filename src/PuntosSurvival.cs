@@ -250,6 +250,8 @@ public class PuntosSurvival : MonoBehaviour
 		flurryCenter = GameObject.Find("Flurry").GetComponent<FlurryCenter>();
 
 		debugMode = GameObject.Find("DebugMode").GetComponent<DebugMode>();
+
+		SetFirstLeaderboardScore();
 	}
 
 	void Update()

@@ -80,6 +80,7 @@ public class WeeklyChallenge : MonoBehaviour {
         if (Application.loadedLevelName == "MainMenu")
         {
             activateUpdateForTimeAndScores = true;
+            timeObtained = false;
 
             canUpdateTime = false;
             Debug.Log("Cargado MainMenu, bool activateUpdateForTimeAndScores en true para revisar que se hayan cargado los datos");

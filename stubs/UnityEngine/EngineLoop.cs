@@ -131,6 +131,8 @@ namespace UnityEngine
 			if (obj == null) return;
 			if (obj is GameObject go)
 			{
+				// As in the engine, every component gets OnDisable while its siblings still exist.
+				go.SetActive(false);
 				foreach (GameObject g in GameObject.Descendants(go).Reverse().ToList())
 				{
 					foreach (Component c in g.components.ToList()) DestroyComponent(c);

@@ -231,7 +231,12 @@ public class iTween : MonoBehaviour
 		{
 			case "moveto":
 			case "moveby":
+				Vector3 was = transform.position;
 				Position = points != null ? PathPoint(points, e) : from + (to - from) * e;
+				// iTween moves a body that has a Rigidbody through the physics engine, which then
+				// reports the body's velocity (the ball's smash check reads it).
+				Rigidbody body = GetComponent<Rigidbody>();
+				if (body != null && Time.deltaTime > 0f) body.velocity = (transform.position - was) / Time.deltaTime;
 				break;
 			case "scaleto":
 			case "scalefrom":

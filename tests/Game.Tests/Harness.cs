@@ -13,6 +13,7 @@ public static class Harness
 	{
 		EngineLoop.Reset();
 		Application.platform = RuntimePlatform.Android;
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		PlayerPrefs.Reload();
 		Resources.root = Interpreter.FindResources(SourceFolder()) ?? "Resources";
