@@ -127,11 +127,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
 			NewRoom(new RoomRequest { Kind = "InvitationScreen", MinOpponents = minOpponents, MaxOpponents = maxOpponents, Variant = variant }, listener);
 		}
 
-		public void AcceptFromInbox(RealTimeMultiplayerListener listener)
-		{
-			NewRoom(new RoomRequest { Kind = "Inbox" }, listener);
-		}
-
 		public void AcceptInvitation(string invitationId, RealTimeMultiplayerListener listener)
 		{
 			NewRoom(new RoomRequest { Kind = "Invitation", InvitationId = invitationId }, listener);

@@ -99,11 +99,6 @@ namespace GooglePlayGames
 			return authenticated ? UserDisplayName : string.Empty;
 		}
 
-		public string GetUserId()
-		{
-			return authenticated ? UserId : string.Empty;
-		}
-
 		/// <summary>Adds steps to an incremental achievement; its progress is steps over total steps.</summary>
 		public void IncrementAchievement(string achievementId, int steps, Action<bool> callback)
 		{

@@ -35,7 +35,6 @@ namespace UnityEngine
 		public Transform transform { get { return (Transform)components[0]; } }
 		public GameObject gameObject { get { return this; } }
 		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public string tag { get { return tagName; } set { tagName = value; } }
 		public bool CompareTag(string t) { return tagName == t; }
 
@@ -186,8 +185,6 @@ namespace UnityEngine
 			return EngineLoop.SceneObjects().Where(g => g.activeInHierarchy && g.tagName == tag).ToArray();
 		}
 
-		public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
-
 		internal static GameObject CopyHierarchy(GameObject source, Vector3? position, Quaternion? rotation)
 		{
 			var map = new Dictionary<object, object>();
@@ -226,5 +223,4 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

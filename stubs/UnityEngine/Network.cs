@@ -91,7 +91,6 @@ namespace UnityEngine
 	public class BitStream
 	{
 		public bool isWriting { get; set; }
-		public bool isReading { get { return !isWriting; } }
 		public void Serialize(ref bool b) { }
 	}
 }

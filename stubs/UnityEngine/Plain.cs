@@ -15,7 +15,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1f, pitch = 1f;
-		public bool loop, mute, playOnAwake;
+		public bool loop, mute;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Play(ulong delay) { Play(); }
@@ -24,23 +24,14 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { }
 		public void PlayOneShot(AudioClip c, float volumeScale) { }
-		public static void PlayClipAtPoint(AudioClip c, Vector3 position) { }
-	}
-	public class AudioListener : Behaviour
-	{
-		public static float volume = 1f;
-		public static bool pause;
 	}
 
 	public class Texture : Object { public int width, height; }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
-	public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 	public class Material : Object
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 		public Texture mainTexture;
-		public Shader shader;
 		public int renderQueue;
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public void SetColor(string property, Color c) { colors[property] = c; }
@@ -56,22 +47,16 @@ namespace UnityEngine
 	{
 		Material shared;
 		public bool enabled = true;
-		public bool castShadows, receiveShadows;
 		public Material material { get { return shared ?? (shared = new Material()); } set { shared = value; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
 		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
 	}
 	public class MeshRenderer : Renderer { }
-	public class SkinnedMeshRenderer : Renderer { }
-	public class TrailRenderer : Renderer { public float time, startWidth, endWidth; }
-	public class LineRenderer : Renderer { }
+	public class TrailRenderer : Renderer { public float time; }
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool loop;
-		public float startSize, startSpeed, startLifetime, emissionRate;
-		public Color startColor;
+		public float startSize;
 		public void Play() { isPlaying = true; }
 		public void Play(bool withChildren) { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
@@ -79,20 +64,14 @@ namespace UnityEngine
 		public void Clear() { }
 		public void Clear(bool withChildren) { }
 	}
-	public class Light : Behaviour { public float intensity = 1f, range = 10f; public Color color = Color.white; }
+	public class Light : Behaviour { }
 	public class GUIText : Behaviour { public string text = ""; public Color color = Color.white; }
-	public class GUITexture : Behaviour { public Color color = Color.white; }
 
 	public class Camera : Behaviour
 	{
 		public int cullingMask = -1;
-		public float fieldOfView = 60f, orthographicSize = 5f, depth;
-		public bool orthographic;
-		public Color backgroundColor;
 		public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); } }
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, transform.forward); }
-		public Vector3 WorldToScreenPoint(Vector3 p) { return p; }
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -112,7 +91,6 @@ namespace UnityEngine
 		// The scene's default clip (no assets here: every Animation is taken to have one).
 		public AnimationClip clip = new AnimationClip { name = "default" };
 		public WrapMode wrapMode;
-		public bool playAutomatically = true;
 		public string playing { get; private set; }
 		public AnimationState this[string n]
 		{
@@ -127,7 +105,6 @@ namespace UnityEngine
 		public bool IsPlaying(string n) { return playing == n; }
 		public bool Play() { return Play(clip != null ? clip.name : "default"); }
 		public bool Play(string n) { playing = n; this[n].enabled = true; this[n].time = 0; return true; }
-		public bool Play(string n, PlayMode mode) { return Play(n); }
 		public void CrossFade(string n) { Play(n); }
 		public void CrossFade(string n, float fadeLength) { Play(n); }
 		public void Stop() { playing = null; }
@@ -139,15 +116,7 @@ namespace UnityEngine
 		public void Sample() { }
 		public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
 	}
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
 	public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-	public class Animator : Behaviour
-	{
-		public float speed = 1f;
-		public void SetTrigger(string n) { }
-		public void SetBool(string n, bool v) { }
-		public void Play(string n) { }
-	}
 
 	public static class QualitySettings
 	{
@@ -157,8 +126,6 @@ namespace UnityEngine
 	public static class SystemInfo
 	{
 		public static int graphicsMemorySize { get { return 512; } }
-		public static string deviceUniqueIdentifier { get { return "local-device"; } }
-		public static string deviceModel { get { return "host"; } }
 	}
 
 	// Physics: bodies and colliders keep what the game sets; trigger and collision messages reach
@@ -168,24 +135,17 @@ namespace UnityEngine
 	{
 		public bool enabled = true, isTrigger;
 		public Bounds bounds { get { return new Bounds { center = transform.position, size = transform.lossyScale }; } }
-		public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
 	}
 	public class BoxCollider : Collider { public Vector3 center, size = Vector3.one; }
 	public class SphereCollider : Collider { public Vector3 center; public float radius = 0.5f; }
-	public class CapsuleCollider : Collider { public float radius = 0.5f, height = 2f; }
-	public class MeshCollider : Collider { }
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity, angularVelocity;
-		public bool isKinematic, useGravity = true, detectCollisions = true, freezeRotation;
-		public float mass = 1f, drag, angularDrag;
+		public Vector3 velocity;
+		public bool isKinematic, useGravity = true, freezeRotation;
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode) { if (mode == ForceMode.Impulse || mode == ForceMode.VelocityChange) velocity += mode == ForceMode.Impulse ? force / mass : force; }
-		public void MovePosition(Vector3 p) { transform.position = p; }
-		public void Sleep() { }
-		public void WakeUp() { }
+		public void AddForce(Vector3 force, ForceMode mode) { if (mode == ForceMode.Impulse) velocity += force; }
 	}
 	public struct RaycastHit
 	{
@@ -193,19 +153,6 @@ namespace UnityEngine
 		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-	}
-	public class Collision
-	{
-		public GameObject gameObject;
-		public Collider collider;
-		public Transform transform { get { return gameObject.transform; } }
-	}
-	public struct LayerMask
-	{
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-		public static int NameToLayer(string n) { return -1; }
 	}
 	public static class Physics
 	{
@@ -221,5 +168,4 @@ namespace UnityEngine
 	}
 
 	public enum DeviceOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, FaceUp = 5, FaceDown = 6 }
-	public static class Handheld { public static void Vibrate() { } }
 }

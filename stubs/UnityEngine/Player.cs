@@ -21,8 +21,6 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float unscaledDeltaTime { get { return frameDelta; } }
 		public static float fixedDeltaTime = 0.02f;
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
 		public static int frameCount { get; private set; }
 		static float levelStart;
 
@@ -80,7 +78,7 @@ namespace UnityEngine
 	}
 
 	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class Screen
 	{
@@ -101,7 +99,6 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
 		public TouchPhase phase { get; set; }
 	}
@@ -121,7 +118,6 @@ namespace UnityEngine
 		/// <summary>The host presses or lets go of a key (mouse buttons are Mouse0..Mouse2); seen from the next frame.</summary>
 		public static void Press(KeyCode key) { pendingDown.Add(key); }
 		public static void Release(KeyCode key) { pendingUp.Add(key); }
-		public static void SetAxis(string name, float value) { axes[name] = value; }
 		internal static void BeginFrame()
 		{
 			foreach (KeyCode k in pendingDown) if (held.Add(k)) down.Add(k);
@@ -198,8 +194,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string def) { return Values.strings.TryGetValue(key, out string v) ? v : def; }
 		public static bool HasKey(string key) { return Values.ints.ContainsKey(key) || Values.floats.ContainsKey(key) || Values.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Remove(key); Save(); }
-		public static void DeleteAll() { store = new Store(); Save(); }
 	}
 
 	public static class Debug
