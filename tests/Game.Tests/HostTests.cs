@@ -23,4 +23,16 @@ no-such-command
 		Assert.True(GameObject.Find("UI/PanelOptions") != null);
 		Assert.Null(GameObject.Find("PanelMain"));
 	}
+
+	[Fact]
+	public void CoinsEditedOutsideTheGameReadAsNone()
+	{
+		Harness.Run("");
+		EncryptedPlayerPrefs.SetInt("coins", 40);
+		Harness.More("object Label_Coins\nadd Label_Coins UILabel\nadd Label_Coins ShowPlayerCredits\n");
+		Assert.Equal("40", GameObject.Find("Label_Coins").GetComponent<UILabel>().text);
+		PlayerPrefs.SetInt("coins", 4000);
+		GameObject.Find("Label_Coins").GetComponent<ShowPlayerCredits>().RefreshCredits();
+		Assert.Equal("0", GameObject.Find("Label_Coins").GetComponent<UILabel>().text);
+	}
 }
