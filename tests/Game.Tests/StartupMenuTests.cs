@@ -327,6 +327,53 @@ set AndroidButtons AndroidButtonsManager BackButtonTarget @Button_Back
 	}
 
 	[Fact]
+	public void PaddlePanelGoesBackToThePanelTheProfileButtonLeftElseToTheStoreFront()
+	{
+		const string Paddles = @"
+object Scene/UI/Anchor/PanelPaddle
+object Scene/UI/Items/PanelPaddleItems
+object Scene/ProgressManager
+add Scene/ProgressManager ProgressManager
+object Scene/UI/Profile/Name
+active Scene/UI/Profile false
+add Scene/UI/Profile/Name UILabel
+object Scene/UI/Profile/Coins
+add Scene/UI/Profile/Coins UILabel
+object Scene/UI/Profile/Paddle
+add Scene/UI/Profile/Paddle UISprite
+add Scene/UI/Profile PaddleStore
+add Scene/UI/Profile ProfileButton
+set Scene/UI/Profile ProfileButton playerName @Scene/UI/Profile/Name
+set Scene/UI/Profile ProfileButton playerCoins @Scene/UI/Profile/Coins
+set Scene/UI/Profile ProfileButton paddleSprite @Scene/UI/Profile/Paddle
+set Scene/UI/Profile ProfileButton panelPaddle @PanelPaddle
+set Scene/UI/Profile ProfileButton panelPaddleItems @PanelPaddleItems
+object Scene/UI/Anchor/PanelStoreFront/Button_Paddles
+add Button_Paddles PaddleStore
+object Scene/UI/Items/PanelStoreFrontItems
+active PanelStoreFrontItems false
+set Button_Back MenuButtonBack panelStoreFrontItems @PanelStoreFrontItems
+set Button_Back MenuButtonBack panelPaddle @PanelPaddle
+set Button_Back MenuButtonBack panelPaddleItems @PanelPaddleItems
+active PanelPaddle false
+active PanelPaddleItems false
+active Scene/UI/Profile true
+";
+		Harness.Run(MenuPanels + Paddles + "send ButtonPlay OnClick\nsend Scene/UI/Profile OnClick\n");
+		Assert.True(Shown("PanelPaddle") && Shown("Button_Back"));
+		Assert.False(Shown("PanelMode") || Shown("PanelModeItems"));
+		Harness.More("send Button_Back OnClick\n");
+		Assert.True(Shown("PanelMode") && Shown("PanelModeItems"));
+		Assert.False(Shown("PanelPaddle") || Shown("PanelPaddleItems"));
+
+		// Opened from the store front instead, the same back button returns to the store front.
+		Harness.More("active PanelMode false\nactive PanelModeItems false\nactive PanelStoreFront true\nsend Button_Paddles OnClick\nactive PanelStoreFront false\nactive PanelPaddle true\nsend Button_Back OnClick\n");
+		Assert.True(Shown("PanelStoreFront") && Shown("PanelStoreFrontItems"));
+		Assert.False(Shown("PanelPaddle") || Shown("PanelMode"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void BackFromSurvivalStagesGoesToModeAndKeysAreIgnoredWhileLoading()
 	{
 		Harness.Run(MenuPanels + @"
