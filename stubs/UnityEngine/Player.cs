@@ -127,12 +127,14 @@ namespace UnityEngine
 		internal static void EndFrame() { down.Clear(); up.Clear(); }
 		internal static void Reset() { held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear(); axes.Clear(); touches = new Touch[0]; mousePosition = Vector3.zero; }
 
-		public static bool GetKey(KeyCode k) { return held.Contains(k); }
-		public static bool GetKeyDown(KeyCode k) { return down.Contains(k); }
-		public static bool GetKeyUp(KeyCode k) { return up.Contains(k); }
-		public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonDown(int b) { return down.Contains(KeyCode.Mouse0 + b); }
-		public static bool GetMouseButtonUp(int b) { return up.Contains(KeyCode.Mouse0 + b); }
+		public static bool GetKey(KeyCode k) { return held.Contains(k) || Touch0(k) && touches[0].phase < TouchPhase.Ended; }
+		public static bool GetKeyDown(KeyCode k) { return down.Contains(k) || Touch0(k) && touches[0].phase == TouchPhase.Began; }
+		public static bool GetKeyUp(KeyCode k) { return up.Contains(k) || Touch0(k) && touches[0].phase >= TouchPhase.Ended; }
+		/// <summary>The first touch also works the left mouse button, as the engine simulates the mouse with touches by default.</summary>
+		static bool Touch0(KeyCode k) { return k == KeyCode.Mouse0 && touches.Length > 0; }
+		public static bool GetMouseButton(int b) { return GetKey(KeyCode.Mouse0 + b); }
+		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
+		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
 		public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
 	}
 

@@ -527,10 +527,11 @@ send InviteWindow/Button_Invite OnClick
 	[Fact]
 	public void GooglePlaySignsInUploadsWhatWasEarnedOfflineShowsAchievementsAndSignsOut()
 	{
+		// A fresh service: achievements reached in earlier tests' runs would already be complete.
+		typeof(PlayGamesPlatform).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		PlayGamesPlatform games = PlayGamesPlatform.Instance;
 		games.TotalSteps[GooglePlayGymLeader] = 1;
 		games.TotalSteps[GooglePlayFleaTrainer] = 50;
-		games.Steps.TryGetValue(GooglePlayFleaTrainer, out int steps);
 		Run(Start(challenge: false) + MainMenu);
 		EncryptedPlayerPrefs.SetString("record", "7000");
 
@@ -546,7 +547,7 @@ send InviteWindow/Button_Invite OnClick
 		Assert.True(games.IsAuthenticated());
 		Assert.NotNull(GameObject.Find("GPlayLogo/Icon"));
 		Assert.Equal(100.0, games.Progress(GooglePlayGymLeader));
-		Assert.Equal(steps + 1, games.Steps[GooglePlayFleaTrainer]);
+		Assert.Equal(1, games.Steps[GooglePlayFleaTrainer]);
 		Assert.Equal(7000L, games.scores[SurvivalScoreBoard].Last());
 		Harness.More("wait 5");
 		Assert.Null(GameObject.Find("GPlayLogo/Icon"));
@@ -560,7 +561,7 @@ send InviteWindow/Button_Invite OnClick
 		// Signing in again sends nothing twice.
 		Harness.More("send Profile_Window/Android/Button_Achievements OnClick");
 		Assert.True(games.IsAuthenticated());
-		Assert.Equal(steps + 1, games.Steps[GooglePlayFleaTrainer]);
+		Assert.Equal(1, games.Steps[GooglePlayFleaTrainer]);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 

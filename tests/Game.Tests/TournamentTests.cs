@@ -574,4 +574,32 @@ frames 2
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("giftcoins"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
+
+	// ---------- the Android touch path ----------
+
+	[Fact]
+	public void OnAndroidThePlayersStrokeByTouchReturnsTheBall()
+	{
+		UnityEngine.Random.seed = 4;
+		StartCup("Button_MrTee", Yoko);
+		// In the scene MouseMovement starts before GameState turns the main camera off for the intro, and
+		// takes that camera for the touches: the camera is on for its start.
+		Harness.More("active \"Main Camera\" true\nactive \"Main Camera/Camera\" true\nframes 1\nactive \"Main Camera/Camera\" false\nactive \"Main Camera\" false\n");
+		Func<Estados> state = () => Get<Estados>("GameState");
+		new Table { PlayerReturns = false }.Play(() => state().turno == 1 && state().Estado == 3 && Get<BallMovWithWaypoint>("Ball").lastBouncePoint.z > 0);
+		// After the bounce on the player's side the finger goes up the screen; the paddle meets the ball.
+		Harness.More("touch 0 600 100 began\nframes 1\ntouch 0 610 200 moved\nframes 1\ntouch 0 620 300 moved\nframes 1\ntouch 0 630 400 moved\nframes 1\n");
+		Assert.True(Get<BoxCollider>("Player1").enabled); // the touch put the paddle on the stage
+		Vector3 p = Get<BallMovWithWaypoint>("Ball").transform.position;
+		string output = Harness.More("set Player1 Transform position (" + Num(p.x) + ",1.15," + Num(p.z + 0.2f) + ")\nsend Player1 OnTriggerEnter @Ball/Hija:SphereCollider\n"
+			+ "touch 0 630 400 ended\nframes 1\ntouch none\n");
+		// The stroke's length sets the force: a finger that does not move gives 2.4.
+		var shot = System.Text.RegularExpressions.Regex.Match(output, "Registro tiro de fuerza:([0-9.]+) dir:-1");
+		Assert.True(shot.Success && float.Parse(shot.Groups[1].Value, CultureInfo.InvariantCulture) > 2.4f, output);
+		Assert.Equal(2, state().turno);
+		var table = new Table();
+		table.Play(() => state().turno == 1, 300);
+		Assert.Contains("PC RECIBIO ALGO:Hija", table.Log);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
 }

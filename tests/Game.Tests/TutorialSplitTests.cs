@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text;
 using UnityEngine;
@@ -14,7 +15,7 @@ public class TutorialSplitTests
 	}
 
 	// ===== the tutorial =====
-	// The player's strokes are the desktop build's mouse (the host has no touch input): the finger
+	// The player's strokes are the desktop build's mouse: the finger
 	// goes up the screen for a plain shot, sideways for spin, down for a lob. The host is the ball's
 	// physics: it sends the trigger messages when the ball lands on the table, meets the Sensei's wall
 	// ("Pared") and passes the limits; the times are the flights of the game's own ball paths.
@@ -209,7 +210,7 @@ add Loader LoadTutorial
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// The two players share the desktop mouse (the host has no touch input); each paddle meets the
+	// The two players share the desktop mouse; each paddle meets the
 	// ball when the host says so. Player 1 plays from z 2.1, player 2 from z -2.1.
 	static string SplitHit(int player)
 	{
@@ -265,6 +266,31 @@ add Loader LoadTutorial
 		Assert.Equal("0", GameObject.Find("CountP1/Loss").GetComponent<UILabel>().text);
 		Assert.Equal("0", GameObject.Find("CountP2/Wins").GetComponent<UILabel>().text);
 		Assert.Equal("1", GameObject.Find("CountP2/Loss").GetComponent<UILabel>().text);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	/// <summary>A player's stroke by touch on Android: the finger in their half of the screen moves
+	/// 100 a frame (player 2 sits at the top, upside down), then their paddle meets the ball.</summary>
+	static string TouchHit(int player, int finger)
+	{
+		int y = player == 1 ? 100 : 620, dy = player == 1 ? 100 : -100;
+		return "set Player" + player + " Transform position (0,1.15," + (player == 1 ? "2.1" : "-2.1") + ")\n"
+			+ $"touch {finger} 400 {y} began\nframes 1\ntouch {finger} 400 {y + dy} moved\nframes 1\ntouch {finger} 400 {y + 2 * dy} moved\nframes 1\n"
+			+ "send Player" + player + " OnTriggerEnter @Ball/Hija:SphereCollider\n" + $"touch {finger} 400 {y + 2 * dy} stationary\nframes 18\n" + Table + "frames 3\n";
+	}
+
+	[Fact]
+	public void OnAndroidEachPlayersTouchInTheirHalfPlaysTheirPaddle()
+	{
+		// player 1 serves with finger 0; player 2 returns with finger 1 while finger 0 stays down; player 1 returns
+		string output = Harness.Run("online false\n" + Script("split-menu.txt") + "frames 1\n" + PickSplit
+			+ "send Button_Big OnClick\nsend Button_Q OnClick\nsend Button_Play OnClick\nframes 1\nload SplitScreen\n" + Script("split-scene.txt")
+			+ "frames 2\n" + TouchHit(1, 0) + TouchHit(2, 1) + "touch none\n" + TouchHit(1, 0));
+		var shots = System.Text.RegularExpressions.Regex.Matches(output, "Registro tiro de fuerza:([0-9.]+) dir:(-?1)");
+		Assert.Equal(new[] { "-1", "1", "-1" }, shots.Select(m => m.Groups[2].Value));
+		// the returns' force comes from each finger's stroke: a finger that does not move gives 2.4
+		Assert.All(shots.Skip(1), m => Assert.True(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > 2.4f));
+		Assert.Equal(2, GameObject.Find("GameState").GetComponent<Estados>().turno);
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 }
