@@ -14,12 +14,16 @@ public class Interpreter
 {
 	readonly TextWriter output;
 
+	static Interpreter()
+	{
+		// The game's scripts and the stand-ins sit beside the host; load them once so types are found by name.
+		foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+			try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception) { }
+	}
+
 	public Interpreter(TextWriter output)
 	{
 		this.output = output;
-		// The game's scripts and the stand-ins sit beside the host; load them so types are found by name.
-		foreach (string dll in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
-			try { Assembly.Load(AssemblyName.GetAssemblyName(dll)); } catch (Exception) { }
 	}
 
 	/// <summary>The nearest folder named Resources at or above dir.</summary>

@@ -58,17 +58,21 @@ namespace UnityEngine
 		}
 
 		internal static void Register(GameObject go) { scene.Add(go); }
-		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed).ToList(); }
+		/// <summary>The live objects, read as they are; a caller that changes the scene while going through them copies first.</summary>
+		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed); }
 		public static IEnumerable<GameObject> Objects { get { return SceneObjects(); } }
+
+		static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
 
 		public static Type FindType(string name)
 		{
+			if (typesByName.TryGetValue(name, out Type known)) return known;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type t;
 				try { t = a.GetTypes().FirstOrDefault(x => (x.FullName == name || x.Name == name) && typeof(Component).IsAssignableFrom(x)); }
 				catch (ReflectionTypeLoadException) { continue; }
-				if (t != null) return t;
+				if (t != null) return typesByName[name] = t;
 			}
 			return null;
 		}

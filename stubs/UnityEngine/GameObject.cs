@@ -55,9 +55,8 @@ namespace UnityEngine
 		[Obsolete]
 		public void SetActiveRecursively(bool state)
 		{
-			bool was = activeInHierarchy;
-			var before = Descendants(this).Select(g => g.activeInHierarchy).ToList();
 			var all = Descendants(this).ToList();
+			var before = all.Select(g => g.activeInHierarchy).ToList();
 			foreach (GameObject g in all) g.selfActive = state;
 			for (int i = 0; i < all.Count; i++) EngineLoop.ActivationChangedSingle(all[i], before[i]);
 		}
