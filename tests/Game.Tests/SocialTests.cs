@@ -62,22 +62,7 @@ active FacebookGO true
 frames 2
 ";
 
-	const string MainMenu = @"
-load MainMenu
-object Resources
-active Resources false
-object Resources/Other/CoinNotification/Window/Label
-object Resources/Other/CoinNotification/Window/Label_Coins_Number
-object Resources/Other/CoinNotification/CoinHD
-add Resources/Other/CoinNotification/Window iTweenEvent
-add Resources/Other/CoinNotification/Window iTweenEvent
-set Resources/Other/CoinNotification/Window iTweenEvent[0] tweenName ""Entra""
-set Resources/Other/CoinNotification/Window iTweenEvent[1] tweenName ""Sale""
-add Resources/Other/CoinNotification/Window/Label UILabel
-add Resources/Other/CoinNotification/Window/Label UILocalize
-add Resources/Other/CoinNotification/Window/Label ScaleLabel
-add Resources/Other/CoinNotification/Window/Label_Coins_Number UILabel
-add Resources/Other/CoinNotification/CoinHD Animation
+	const string MainMenu = "load MainMenu\n" + Harness.CoinNotificationPrefab + @"
 object Menu
 active Menu false
 object Menu/MenuPrefs

@@ -147,21 +147,7 @@ send ButtonTournament OnClick
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	const string MainMenu = @"
-object Resources
-active Resources false
-object Resources/Other/CoinNotification/Window/Label
-object Resources/Other/CoinNotification/Window/Label_Coins_Number
-object Resources/Other/CoinNotification/CoinHD
-add Resources/Other/CoinNotification/Window iTweenEvent
-add Resources/Other/CoinNotification/Window iTweenEvent
-set Resources/Other/CoinNotification/Window iTweenEvent[0] tweenName ""Entra""
-set Resources/Other/CoinNotification/Window iTweenEvent[1] tweenName ""Sale""
-add Resources/Other/CoinNotification/Window/Label UILabel
-add Resources/Other/CoinNotification/Window/Label UILocalize
-add Resources/Other/CoinNotification/Window/Label ScaleLabel
-add Resources/Other/CoinNotification/Window/Label_Coins_Number UILabel
-add Resources/Other/CoinNotification/CoinHD Animation
+	const string MainMenu = Harness.CoinNotificationPrefab + @"
 object Scene
 active Scene false
 object Scene/MenuPrefs
