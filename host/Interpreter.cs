@@ -103,7 +103,7 @@ public class Interpreter
 				case "network": Need(t, 2); NetworkEvent(t); break;
 				case "rpc":
 					Need(t, 3);
-					Call(Object(t[1]).GetComponents<MonoBehaviour>(), t[2], t.Skip(3).ToList());
+					Call(Object(t[1]).GetComponents<MonoBehaviour>(), t[2], t.Skip(3).ToList(), true);
 					break;
 				case "prefs": foreach (var p in PlayerPrefs.All()) output.WriteLine("  " + p.Key + " = " + p.Value); break;
 				default: throw new ArgumentException("unknown command " + t[0]);
@@ -212,11 +212,12 @@ public class Interpreter
 		}
 	}
 
-	/// <summary>Calls the first method of that name whose parameters take the values (a peer's RPC, a service's callback).</summary>
-	static void Call(IEnumerable<object> targets, string name, List<string> args)
+	/// <summary>Calls the first method of that name whose parameters take the values (a peer's RPC, marked [RPC] as the engine
+	/// requires, or a service's callback).</summary>
+	static void Call(IEnumerable<object> targets, string name, List<string> args, bool rpc = false)
 	{
 		foreach (object target in targets)
-			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == name))
+			foreach (MethodInfo m in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == name && (!rpc || m.IsDefined(typeof(RPC), true))))
 			{
 				ParameterInfo[] ps = m.GetParameters();
 				object[] values;

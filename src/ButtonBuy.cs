@@ -124,6 +124,50 @@ public class ButtonBuy : MonoBehaviour {
 		
 	#region Buy Gadget
 	private void BuyGadget () {
+		if (name.Contains("5Energy")) {
+			BuyGadgetPack(val5energy, energyItem, 5, 0, 0, 0);
+		}
+		if (name.Contains("5Multiball")) {
+			BuyGadgetPack(val5multi, multiBallItem, 0, 5, 0, 0);
+		}
+		if (name.Contains("5Extension")) {
+			BuyGadgetPack(val5ext, extensionItem, 0, 0, 5, 0);
+		}
+		if (name.Contains("5Bomb")) {
+			BuyGadgetPack(val5bomb, bombItem, 0, 0, 0, 5);
+		}
+		if (name.Contains("12Mix")) {
+			BuyGadgetPack(val12mix, mixItem, 3, 3, 3, 3);
+		}
+		if (name.Contains("40Mega")) {
+			BuyGadgetPack(val40mega, megaItem, 10, 10, 10, 10);
+		}
+		if (name.Contains("200Ultra")) {
+			BuyGadgetPack(val200ultra, ultraItem, 50, 50, 50, 50);
+		}
+	}
+	
+	/// <summary>
+	/// Adds a pack to the stash counts the match reads ("Refill", "Multi", "Exten", "Bomb").
+	/// </summary>
+	private void BuyGadgetPack (int price, string item, int refill, int multi, int exten, int bomb) {
+		if (EncryptedPlayerPrefs.GetInt("coins", 0) >= price) {
+			EncryptedPlayerPrefs.SetInt("Refill", EncryptedPlayerPrefs.GetInt("Refill", 0) + refill);
+			EncryptedPlayerPrefs.SetInt("Multi", EncryptedPlayerPrefs.GetInt("Multi", 0) + multi);
+			EncryptedPlayerPrefs.SetInt("Exten", EncryptedPlayerPrefs.GetInt("Exten", 0) + exten);
+			EncryptedPlayerPrefs.SetInt("Bomb", EncryptedPlayerPrefs.GetInt("Bomb", 0) + bomb);
+			EncryptedPlayerPrefs.SetInt("coins", EncryptedPlayerPrefs.GetInt("coins", 0) - price);
+			GameObject.Find("Label_Coins").GetComponent<ShowPlayerCredits>().RefreshCredits();
+			
+			debugmostrar.mostrar("Compraste " + item);
+			
+			flurryCenter.SaveItemBoughtAnalytics(item);
+			ReportHasOffersItemBought(item, price);
+		}
+		else {
+			noCredits.SetActiveRecursively(true);
+			noCredits.SendMessage("OnWindowOpen");
+		}
 	}
 	#endregion
 	

@@ -261,6 +261,35 @@ frames 2
 	}
 
 	[Fact]
+	public void GadgetPacksAddTheirGadgetsToTheStashAndTooFewCoinsBuyNone()
+	{
+		WithCoins(1600, Store
+			+ Front("Button_5Energy") + Item("5Energy_Details", "Button_Buy_5Energy")
+			+ Front("Button_12Mix") + Item("12Mix_Details", "Button_Buy_12Mix")
+			+ Front("Button_5Bomb") + Item("5Bomb_Details", "Button_Buy_5Bomb") + @"
+active Menu true
+frames 1
+send Button_5Energy OnClick
+frames 1
+send Button_Buy_5Energy OnClick
+frames 2
+send Button_12Mix OnClick
+frames 1
+send Button_Buy_12Mix OnClick
+frames 2
+send Button_5Bomb OnClick
+frames 1
+send Button_Buy_5Bomb OnClick
+frames 2
+");
+		Assert.Equal(1600 - 500 - 1000, Pref("coins"));
+		Assert.Equal(new[] { 5 + 3, 3, 3, 3 }, new[] { Pref("Refill"), Pref("Multi"), Pref("Exten"), Pref("Bomb") });
+		Assert.True(Active("NoCredits_Details/Window"));
+		Assert.Equal("100", Text("Label_Coins"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SkillResetGivesBackEveryPointSpent()
 	{
 		Harness.Run("");
@@ -397,7 +426,10 @@ send Button_10 OnClick
 send Button_30 OnClick
 send Button_60 OnClick
 send Button_500 OnClick
+rpc PurchaseManager OnPurchaseAnswered ""coins_500"" true
 ");
+		// a peer's RPC reaches only [RPC] methods: not the store's answer
+		Assert.Contains("error: rpc PurchaseManager", output);
 		foreach (string pack in new[] { "coins_10", "coins_30", "coins_60", "coins_500" })
 			Assert.Contains("Purchase of " + pack + " was not paid; no coins added", output);
 		Assert.Equal(0, Pref("coins"));
