@@ -173,9 +173,10 @@ add Loader LoadTutorial
 		Harness.Run("");
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Harness.More(TutorialStart + ServeStage + DirectionStage + Tap("Panel_28/Anchor/Dialog/Button")
-			+ Hit() + OnForceMarker(0) + Wall + "frames 4\nsend ForceMarkerMid OnTriggerEnter @Ball:SphereCollider\n");
-		// the Sensei's return crossing the mid marker adds nothing
+			+ Hit() + OnForceMarker(0) + Wall + "frames 4\nsend ForceMarkerNear OnTriggerEnter @Ball:SphereCollider\n");
+		// the mid marker, once hit, goes away; the Sensei's return crossing the near one adds nothing
 		Assert.Equal(1, Private(Tutorial(), "markersHits"));
+		Assert.Null(GameObject.Find("ForceMarkerMid"));
 		Assert.True(GameObject.Find("ForceMarkerNear") != null);
 		Assert.Null(GameObject.Find("ForceMarkerFar"));
 		Assert.Equal("TutForceNear", GameObject.Find("Panel_28Messages/Label").GetComponent<UILocalize>().key);
