@@ -223,7 +223,7 @@ active Unlocks false
 		Assert.Equal("8/30", Text("Belt/Mission3/Label_Left"));
 		// The target hit held mission 1; the end panel's belt completed it and moved slot 1 on.
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("mission1complete"));
-		Assert.Equal("hitTargetSpin", EncryptedPlayerPrefs.GetString("currmission1"));
+		Assert.Equal("hitCoinTarget", EncryptedPlayerPrefs.GetString("currmission1"));
 		// The third star raised the level: level 2 pays an extra ball and loads the reward scene.
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("levelProgress"));
 		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("missionlevel"));
@@ -252,7 +252,7 @@ active Unlocks false
 
 		Harness.More(Miss + Serve + Miss + Serve + Miss + "wait 6\n");
 		Assert.Empty(EngineLoop.Exceptions);
-		Assert.Equal("hitTargetSpin", EncryptedPlayerPrefs.GetString("currmission1"));
+		Assert.Equal("hitCoinTarget", EncryptedPlayerPrefs.GetString("currmission1"));
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("mission1buy"));
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("mission1complete"));
 		Assert.Equal(33, EncryptedPlayerPrefs.GetInt("levelProgress"));
@@ -265,7 +265,7 @@ active Unlocks false
 
 		Assert.Empty(EngineLoop.Exceptions);
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("mission2complete"));
-		Assert.Equal("3MarkerRow", EncryptedPlayerPrefs.GetString("currmission2"));
+		Assert.Equal("hitCoinTarget", EncryptedPlayerPrefs.GetString("currmission2"));
 		Assert.Equal(33, EncryptedPlayerPrefs.GetInt("levelProgress"));
 	}
 
