@@ -13,11 +13,12 @@ public class FacebookInviteWeekly : MonoBehaviour
 
     /// <summary>
     /// The invite caption and text are read again each time the button is enabled, so they follow
-    /// the current language.
+    /// the current language, and the button's caption follows the login.
     /// </summary>
     void OnEnable()
     {
         InviteWindowCaptions();
+        ChangeButtonLabels();
     }
 
     void OnClick()
@@ -52,8 +53,7 @@ public class FacebookInviteWeekly : MonoBehaviour
     }
 
     /// <summary>
-    /// Not called from this class; the caller has to run it again after a login change to update
-    /// the label.
+    /// Run when the button is enabled and when a login asks for the refresh.
     /// </summary>
     void ChangeButtonLabels()
     {
@@ -73,6 +73,7 @@ public class FacebookInviteWeekly : MonoBehaviour
     void RefreshLeaderboard()
     {
         print("WeeklyChallenge - Mensaje de actualizacion recibido, haciendo llamadas correspondientes...");
+        ChangeButtonLabels();
         GetComponent<FacebookLeaderboard>().RefreshLeaderboardUi();
     }
 

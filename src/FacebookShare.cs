@@ -83,7 +83,6 @@ public class FacebookShare : MonoBehaviour
 	{
 		//Publish Score on Wall and Score History
 		if (ClickSharedButton) {
-			PublishScoreFacebook ((int)Math.Min (currentscore, INT_MAX));
 			// Publish the shared score to facebook
 			PublishFacebookFeed (); 
 		}

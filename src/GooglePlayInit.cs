@@ -6,7 +6,7 @@ using GooglePlayGames.BasicApi;
 /// On the "GooglePlay" object, beside GooglePlayAchievments, GooglePlayLeaderboards and
 /// GooglePlayInvitationListener. Starts Google Play Games services once consent is given and
 /// signs the player in and out when asked. A sign-in shows its result on the Google Play logo and
-/// then sends what was earned while signed out.
+/// then sends what was earned while signed out; a sign-out shows its notice.
 /// </summary>
 public class GooglePlayInit : MonoBehaviour {
 
@@ -32,6 +32,7 @@ public class GooglePlayInit : MonoBehaviour {
 
 	void SignOut() {
 		PlayGamesPlatform.Instance.SignOut();
+		GameObject.Find("MenuPrefs").SendMessage("ActivateGPlaySignOutInfo");
 	}
 
 	/// <summary>
@@ -68,9 +69,10 @@ public class GooglePlayInit : MonoBehaviour {
 			Debug.Log("GooglePlayInit - signed in as " + PlayGamesPlatform.Instance.GetUserDisplayName());
 			if (logo != null)
 				logo.SendMessage("ActivateSuccess");
-			// Achievements are loaded first: only those the service lists are sent again.
+			// Achievements are loaded first: only those the service lists are sent again. The
+			// service answers later, in the order asked, so the upload waits for its own answer.
 			SendMessage("LoadAchievements");
-			SendMessage("UploadAchievementsCompletedOffline");
+			Social.LoadAchievements(delegate { SendMessage("UploadAchievementsCompletedOffline"); });
 			SendMessage("UploadScores");
 		} else {
 			Debug.Log("GooglePlayInit - sign-in failed");

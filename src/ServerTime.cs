@@ -51,11 +51,11 @@ public class ServerTime : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Weeks start on Monday, as the challenge does; the first week is the one with the year's first
-	/// Thursday, so a year has 52 or 53 weeks.
+	/// ISO weeks: they start on Monday, as the challenge does; the first week is the one with the
+	/// year's first Thursday, so a year has 52 or 53 weeks and the days around New Year share one.
 	/// </summary>
 	int WeekOfYear (DateTime date) {
-		return CultureInfo.InvariantCulture.Calendar.GetWeekOfYear(date, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
+		return ISOWeek.GetWeekOfYear(date);
 	}
 
 	/// <summary>

@@ -116,13 +116,13 @@ namespace GooglePlayGames
 			ReportProgress(achievementId, Math.Min(100.0, 100.0 * done / total), callback);
 		}
 
-		/// <summary>The service lists every achievement set up for the game (TotalSteps), earned or not.</summary>
+		/// <summary>The service lists every achievement set up for the game (TotalSteps), earned or not; it answers at the next frame.</summary>
 		public override void LoadAchievements(Action<IAchievement[]> callback)
 		{
 			if (authenticated)
 				foreach (string id in TotalSteps.Keys)
 					if (!achievements.ContainsKey(id)) achievements[id] = new Achievement { id = id };
-			base.LoadAchievements(callback);
+			EngineLoop.Answer(() => base.LoadAchievements(callback));
 		}
 
 		public void ShowLeaderboardUI(string leaderboardId)

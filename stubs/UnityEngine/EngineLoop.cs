@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
+		static readonly List<Action> answers = new List<Action>();
 		static readonly Dictionary<Tuple<Type, string>, MethodInfo[]> methodCache = new Dictionary<Tuple<Type, string>, MethodInfo[]>();
 		static float fixedAccumulator;
 		static string pendingLevel;
@@ -47,7 +48,7 @@ namespace UnityEngine
 		/// <summary>Forgets every object and pending work: a fresh player.</summary>
 		public static void Reset()
 		{
-			scene.Clear(); awoken.Clear(); started.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear();
+			scene.Clear(); awoken.Clear(); started.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); answers.Clear();
 			Exceptions.Clear();
 			pendingLevel = null; fixedAccumulator = 0f;
 			Time.Reset();
@@ -56,6 +57,9 @@ namespace UnityEngine
 			NetworkView.sent.Clear();
 			Application.ResetLevels();
 		}
+
+		/// <summary>An outside service's answer, given at the next frame, as a device's comes later.</summary>
+		public static void Answer(Action answer) { answers.Add(answer); }
 
 		internal static void Register(GameObject go) { scene.Add(go); }
 		/// <summary>The live objects, read as they are; a caller that changes the scene while going through them copies first.</summary>
@@ -175,6 +179,11 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(FrameTime);
 			Input.BeginFrame();
+			var due = answers.ToList();
+			answers.Clear();
+			foreach (Action answer in due)
+				try { answer(); }
+				catch (Exception e) { Exceptions.Add(e); Debug.LogError(e.GetType().Name + ": " + e.Message + " (a service's answer)\n" + e.StackTrace); }
 			var behaviours = LiveBehaviours();
 			foreach (MonoBehaviour b in behaviours)
 				if (IsRunning(b) && started.Add(b)) Call(b, "Start");

@@ -345,6 +345,25 @@ frames 1
 	}
 
 	[Fact]
+	public void TheDaysAroundNewYearAreOneWeekAndItsPlaceIsPaidOnce()
+	{
+		using (var clock = new Clock("2024-12-30 10:15:30"))
+		{
+			Run(Start());
+			EncryptedPlayerPrefs.SetInt("fbscoreWeek", 52);
+			EncryptedPlayerPrefs.SetInt("leaderboardPosition", 1);
+			Harness.More(MainMenu);
+			Assert.Equal(25, EncryptedPlayerPrefs.GetInt("coins"));
+
+			clock.Now = "2025-01-01 10:15:30";
+			string output = Harness.More(MainMenu);
+			Assert.Contains("Revisando semana - actual: 1; almacenada: 1", output);
+			Assert.Equal(25, EncryptedPlayerPrefs.GetInt("coins"));
+			Assert.Empty(EngineLoop.Exceptions);
+		}
+	}
+
+	[Fact]
 	public void LoggingInFromTheWeeklyButtonShowsTheCountdownAndTheFriendsScores()
 	{
 		// A friend has posted a score to the game's Facebook scores.
@@ -358,12 +377,14 @@ frames 1
 			{
 				string output = Run(Start() + MainMenu + Survival + PanelEnd);
 				Assert.Equal("", Text("TimeLabel"));
+				Assert.Equal("SocialFacebookConnect", Key("FacebookGO/ButtonLabel"));
 
 				output = Harness.More("send Button_WeeklyInvite OnClick\nframes 1\n");
 				Assert.True(FB.IsLoggedIn);
 				Assert.Contains("FacebookLeaderboard - place 1 of 6 with 52000", output);
 				Assert.Equal(new[] { "PLAYER", "Ana", "45,000" }, new[] { Text("Row1/Name"), Text("Row2/Name"), Text("Row2/Score") });
 				Assert.Equal("6D 14H 45M", Text("TimeLabel"));
+				Assert.Equal("SocialFacebookInvite", Key("FacebookGO/ButtonLabel"));
 
 				Harness.More("wait 31");
 				Assert.Equal("6D 14H 44M", Text("TimeLabel"));
@@ -410,11 +431,12 @@ frames 1
 	}
 
 	[Fact]
-	public void SharingPostsTheRunsScoreThatTheChallengeReads()
+	public void SharingPostsTheRunToTheFeedAndLeavesTheWeeksBest()
 	{
 		using (new Clock("2015-03-02 10:15:30"))
 		{
 			Run(Start() + MainMenu + Survival);
+			EncryptedPlayerPrefs.SetInt("fbscore", 60000);
 
 			// Not logged in: the survival scene asks through its own Facebook window.
 			Harness.More("send Button_Share OnClick");
@@ -428,12 +450,10 @@ frames 1
 			Assert.Equal("FeedShare", feed["dialog"]);
 			Assert.Equal("Facebook_LinkDescription 52000", feed["linkDescription"]);
 			Assert.Contains("Facebook Action : The user shared his/her score", output);
-			var own = (List<object>)Graph("/me/scores")["data"];
-			Assert.Equal(52000L, ((Dictionary<string, object>)own[0])["score"]);
-			Assert.Equal(52000, EncryptedPlayerPrefs.GetInt("fbscore"));
-			Assert.Equal(10, EncryptedPlayerPrefs.GetInt("fbscoreWeek"));
+			// the week's best (kept and posted at the run's end) is not replaced by a lower share
+			Assert.Empty((List<object>)Graph("/me/scores")["data"]);
+			Assert.Equal(60000, EncryptedPlayerPrefs.GetInt("fbscore"));
 			Assert.Empty(EngineLoop.Exceptions);
-			FB.API("/me/scores", HttpMethod.DELETE);
 		}
 	}
 
@@ -528,7 +548,8 @@ send InviteWindow/Button_Invite OnClick
 		Assert.NotNull(GameObject.Find("Menu/GooglePlayWelcome"));
 		Assert.Equal("SocialGPlayAndroid", Key("GooglePlayWelcome/Label01"));
 
-		string output = Harness.More("send GooglePlayWelcome/Button_Achievements OnClick");
+		// the service answers the achievements' load a frame later: the upload waits for it
+		string output = Harness.More("send GooglePlayWelcome/Button_Achievements OnClick\nframes 1");
 		Assert.True(games.IsAuthenticated());
 		Assert.NotNull(GameObject.Find("GPlayLogo/Icon"));
 		Assert.Equal(100.0, games.Progress(GooglePlayGymLeader));
@@ -542,9 +563,10 @@ send InviteWindow/Button_Invite OnClick
 
 		Harness.More("send Profile_Window/Android/Button_GooglePlay OnClick");
 		Assert.False(games.IsAuthenticated());
+		Assert.Equal("ConfirmSignOut", Key("ConnectionInfo/Label"));
 
 		// Signing in again sends nothing twice.
-		Harness.More("send Profile_Window/Android/Button_Achievements OnClick");
+		Harness.More("active Menu/Profile_Window true\nsend Profile_Window/Android/Button_Achievements OnClick\nframes 1");
 		Assert.True(games.IsAuthenticated());
 		Assert.Equal(1, games.Steps[GooglePlayFleaTrainer]);
 		Assert.Empty(EngineLoop.Exceptions);
