@@ -269,6 +269,22 @@ add Loader LoadTutorial
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
+	[Fact]
+	public void SplitMatchWonByPlayer2IsCountedForPlayer2Once()
+	{
+		Harness.Run("");
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		var match = new StringBuilder("online false\n" + Script("split-menu.txt") + "frames 1\n" + PickSplit + "send Button_Play OnClick\nframes 1\n"
+			+ "load SplitScreen\n" + Script("split-scene.txt") + "mouse 400 100 down\nframes 2\n");
+		// player 2 wins every point: by returning player 1's serves, and with serves that player 1 misses
+		for (int point = 0; point < 11; point++) match.Append(point / 2 % 2 == 0 ? ReturnWins(1) : ServeMissed(2));
+		Harness.More(match.Append("wait 4\n").ToString());
+		Assert.Equal("0/11", GameObject.Find("PanelWin/WinScore2").GetComponent<UILabel>().text);
+		Assert.Equal(1, Int("p2WinCount"));
+		Assert.Equal(1, Int("p1LossCount"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
 	/// <summary>A player's stroke by touch on Android: the finger in their half of the screen moves
 	/// 100 a frame (player 2 sits at the top, upside down), then their paddle meets the ball.</summary>
 	static string TouchHit(int player, int finger)
