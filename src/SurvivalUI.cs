@@ -1546,7 +1546,7 @@ public class SurvivalUI : MonoBehaviour {
 	}
 	
 	public void CheckFacebookPublishPermissionWindow(){
-		if(EncryptedPlayerPrefs.GetInt("EULA", 0)==1){
+		if(EncryptedPlayerPrefs.GetInt("EULA", 0)==1 && Facebook.Unity.FB.IsLoggedIn){
 				FacebookInit.CheckAppPermissions();
 		}
 	}

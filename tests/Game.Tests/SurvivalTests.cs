@@ -171,8 +171,9 @@ add Profile/Record ShowPlayerGCStats
 	[Fact]
 	public void ARunBelowTheRecordKeepsItAndTheNextUpShowsTheRecordToBeat()
 	{
+		// a player who gave consent but is not logged in to Facebook: no publish permission is asked
 		string output = Match("wait 1.5\n" + Serve + Rally() + "show NextUp/Anchor/Score_Label\n" + Miss + Serve + Miss + Serve + Miss + "wait 2\n",
-			("record", "50000"));
+			("record", "50000"), ("EULA", 1));
 
 		Assert.Empty(EngineLoop.Exceptions);
 		Assert.Contains("Score_Label active position=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0)\n  UILabel: mText=\"50,000\"", output.Replace("\r", ""));
