@@ -13,6 +13,7 @@ public class ActivateTurboSlider : MonoBehaviour {
 		if(EncryptedPlayerPrefs.GetInt("hackedlocked",0)>0)
 		{
 			hint.gameObject.SetActive(false);
+			isTurboEnabled = false;
 			if(EncryptedPlayerPrefs.GetInt("Turbo",0)>0)
 			{
 				isTurboEnabled = true;
@@ -44,6 +45,8 @@ public class ActivateTurboSlider : MonoBehaviour {
 				turboConfirm.SendMessage("OnWindowOpen");
 				EncryptedPlayerPrefs.SetInt("Turbo",0);
 			}
+			else
+				EncryptedPlayerPrefs.SetInt("Turbo",0);
 		}
 		else
 			EncryptedPlayerPrefs.SetInt("Turbo", (int) (GetComponent<UISlider>().sliderValue));
