@@ -5110,7 +5110,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 			
 			
 			int qNext = 0;
-			for (int j = next; j < cantWaypoint - 1; j++)
+			for (int j = next; j < cantWaypoint; j++)
 			{
 				path[qNext] = waypoints[j];
 				qNext++;
