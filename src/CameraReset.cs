@@ -11,6 +11,10 @@ public class CameraReset : MonoBehaviour {
         resetposY = ItemsCamera.transform.localPosition.y;    
     }
 
+    void Awake() {
+        resetposY = ItemsCamera.transform.localPosition.y;
+    }
+
     void OnEnable() {
         ItemsCamera.transform.localPosition = new Vector3(0f, resetposY, 0f);
     }
