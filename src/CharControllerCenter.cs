@@ -102,18 +102,18 @@ public class CharControllerCenter : MonoBehaviour {
     void FixedUpdate() {
         // During a super hit from the CPU, every clip is frozen at speed 0. The flag makes the
         // freeze and the matching unfreeze happen once per transition, not every step.
-        if (cpu.hittingSuperCampeones && !animationfrozeSuperCampeones) {
+        if (cpu != null && cpu.hittingSuperCampeones && !animationfrozeSuperCampeones) {
             ChangeAnimationSpeed(0.0f);
             animationfrozeSuperCampeones = true;
         }
-        if (animationfrozeSuperCampeones && !cpu.hittingSuperCampeones) {
+        if (animationfrozeSuperCampeones && (cpu == null || !cpu.hittingSuperCampeones)) {
             ChangeAnimationSpeed(1.0f);
             animationfrozeSuperCampeones = false;
         }
         // A swing is started only when the human has just hit the ball (getInfoHumano), it is turn
         // 2 in Estado 3, no super hit or super smash slow motion is running, and no swing is
         // already pending.
-        if (!ball.hittingSuperCampeones && !cpu.hittingSuperCampeones && !isAbleToAnimate && gameStateScript.turno == 2 && gameStateScript.Estado == 3 && ball.getInfoHumano && !ball.SuperSmashSlowMo) {
+        if (!ball.hittingSuperCampeones && (cpu == null || !cpu.hittingSuperCampeones) && !isAbleToAnimate && gameStateScript.turno == 2 && gameStateScript.Estado == 3 && ball.getInfoHumano && !ball.SuperSmashSlowMo) {
             // After a smash shot the swing is held back until about 0.35 s of fixed steps have
             // accumulated. The counter is then reset so the next smash waits again.
             if (ball.isSmashShot && timerSuperSmash <= 0.35f) {
@@ -609,7 +609,7 @@ public class CharControllerCenter : MonoBehaviour {
                     // of 1. Otherwise the swing plays in place.
                     if (ball.endPosY() > 1)
                     {
-                        nextPos.x = ball.endPosX() - (float)hashtableAnimationHitTime[leftNear];
+                        nextPos.x = ball.endPosX() - (float)hashtablePaddlePositionX[leftNear];
                         // When the move ends, MoveAfterHit receives the rest of the clip (its
                         // length minus the hit time) as the length of the drift that follows.
                         iTween.MoveTo(character, iTween.Hash("position", nextPos, "easetype", "easeInQuad", "time", (float)hashtableAnimationHitTime[leftNear], "oncompletetarget", this.gameObject, "oncomplete", "MoveAfterHit",
@@ -706,7 +706,7 @@ public class CharControllerCenter : MonoBehaviour {
 
                     if (ball.endPosY() > 1)
                     {
-                        nextPos.x = ball.endPosX() - (float)hashtableAnimationHitTime[rightRun];
+                        nextPos.x = ball.endPosX() - (float)hashtablePaddlePositionX[rightRun];
                         iTween.MoveTo(character, iTween.Hash("position", nextPos, "easetype", "easeInQuad", "time", (float)hashtableAnimationHitTime[rightRun], "oncompletetarget", this.gameObject, "oncomplete", "MoveAfterHit",
                                                          "oncompleteparams", aniDiff));
                     }
@@ -794,6 +794,12 @@ public class CharControllerCenter : MonoBehaviour {
         else {
             leftOffset = 0;
         }
+	    if (gameType == GameType.survival) {
+		    isShrinked = SurvivalCpu.getShrink ();
+	    }
+	    if (gameType == GameType.tournament) {
+		    isShrinked = cpu.getShrink ();
+	    }
         if (!isShrinked)
         {
             //Non Shrinked version
@@ -897,7 +903,7 @@ public class CharControllerCenter : MonoBehaviour {
 
                         if (ball.endPosY() > 1)
                         {
-                            nextPos.x = ballPosition - (float)hashtableAnimationHitTime[leftNear];
+                            nextPos.x = ballPosition - (float)hashtablePaddlePositionX[leftNear];
                             iTween.MoveTo(character, iTween.Hash("position", nextPos, "easetype", "easeInQuad", "time", (float)hashtableAnimationHitTime[leftNear], "oncompletetarget", this.gameObject, "oncomplete", "MoveAfterHit",
                                                          "oncompleteparams", aniDiff));
                         }
@@ -924,7 +930,7 @@ public class CharControllerCenter : MonoBehaviour {
                         yield return new WaitForSeconds(delayAnimation);
                         if (ball.endPosY() > 1)
                         {
-                            nextPos.x = ballPosition + (float)hashtableAnimationHitTime[rightFar];
+                            nextPos.x = ballPosition - (float)hashtablePaddlePositionX[rightFar];
                             iTween.MoveTo(character, iTween.Hash("position", nextPos, "easetype", "easeInQuad", "time", (float)hashtableAnimationHitTime[rightFar]));
                         }
                         StartRightFarAnimation();
@@ -982,7 +988,6 @@ public class CharControllerCenter : MonoBehaviour {
         }
         else {
             //Shrinked Version
-            isAbleToAnimate = false;
             float ballArrivalTime = ball.obtenerTiempoHit();
             float ballPosition = ball.endPosX();
             xAdjust = Mathf.Abs(ballPosition - (float)hashtablePaddlePositionX[center]);
@@ -995,6 +1000,7 @@ public class CharControllerCenter : MonoBehaviour {
             nextPos.y = ball.endPosY() - 0.9f;
             debugmostrar.mostrar("DELAY ANIMATION RARA" + delayAnimation);
                 yield return new WaitForSeconds(delayAnimation);
+            isAbleToAnimate = false;
             debugmostrar.mostrar("center2");
                 if (ball.endPosY() > 1)
                 {
@@ -1407,7 +1413,7 @@ public class CharControllerCenter : MonoBehaviour {
     void PlayWinCupSound() {
         GameObject OutroCameraObject = GameObject.Find("OutroCamera");
         // The win cup sound also requires the OutroCamera object to be active.
-        if (!GetComponent<AudioSource>().isPlaying && OutroCameraObject.activeSelf) {
+        if (!GetComponent<AudioSource>().isPlaying && OutroCameraObject != null && OutroCameraObject.activeSelf) {
             OutroCameraObject.GetComponent<AudioSource>().clip = characterWinCupSound;
             //Caso especial de Ken que necesita la voz mas apagada
             if (currentCharacter != "ken") {

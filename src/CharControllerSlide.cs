@@ -506,7 +506,7 @@ public class CharControllerSlide : MonoBehaviour {
 	{
 	    GameObject outroCamera = GameObject.Find("OutroCamera");
 	
-	    if (!GetComponent<AudioSource>().isPlaying)
+	    if (!GetComponent<AudioSource>().isPlaying && outroCamera != null)
 	    {
 	        outroCamera.GetComponent<AudioSource>().clip = slay.winCupSound;
 	        outroCamera.GetComponent<AudioSource>().Play();

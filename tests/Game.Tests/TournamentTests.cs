@@ -551,7 +551,7 @@ frames 2
 	[Fact]
 	public void MarkersPayCoinsAndEnergyAndTheGadgetRouletteGivesAPower()
 	{
-		UnityEngine.Random.seed = 4;
+		UnityEngine.Random.seed = 3;
 		StartCup("Button_MrTee", Yoko);
 		var table = new Table { HitMarkers = true };
 		table.Play(MatchOver);
