@@ -7,7 +7,8 @@ public class DestroyOnClick : MonoBehaviour {
 
 
 	void OnEnable () {
-        MainCam = GameObject.Find("OutroCameras/CamOutroMrTee/CamOutroMrTee/OutroCamera");
+        if (MainCam == null)
+            MainCam = GameObject.Find("OutroCameras/CamOutroMrTee/CamOutroMrTee/OutroCamera");
         DisableCams();
 
 	}
