@@ -42,6 +42,7 @@ public class FriendListFacebook : MonoBehaviour {
 		if (facebookResponse != null){
 			
 			Dictionary<string, object> resp = Json.Deserialize(facebookResponse.text) as Dictionary<string,object>;
+			if (resp == null || !resp.ContainsKey("data") || !(resp["data"] is List<object>)) yield break;
 			object friendsH = new object();
 			List<object> friends = new List<object>();
 			
