@@ -1087,8 +1087,8 @@ public class GameState : MonoBehaviour {
 	}
 	
 	public bool IsPaddleSpinPower {
-		get { return isPaddlePowerPower;}
-		set { isPaddlePowerPower = value;}
+		get { return isPaddleSpinPower;}
+		set { isPaddleSpinPower = value;}
 	}
 	
 	public bool IsPaddleSpinPower2 {
@@ -1097,8 +1097,8 @@ public class GameState : MonoBehaviour {
 	}
 	
 	public bool IsPaddleSizePower {
-		get { return isPaddlePowerPower;}
-		set { isPaddlePowerPower = value;}
+		get { return isPaddleSizePower;}
+		set { isPaddleSizePower = value;}
 	}
 	
 	public void SetTimer(float time) {
