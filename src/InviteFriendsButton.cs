@@ -90,7 +90,7 @@ public class InviteFriendsButton : MonoBehaviour
             hasNextFriend = true;
         }
 
-        if ((this.lastFriend + PAGE_LIMIT) > this.friendlistName.Length)
+        if ((this.lastFriend + PAGE_LIMIT) >= this.friendlistName.Length)
         {
             count = this.friendlistName.Length - this.lastFriend;
             lastPage = this.lastFriend + count;
@@ -130,7 +130,7 @@ public class InviteFriendsButton : MonoBehaviour
         {
             this.InstantiatePageButton("prev");
         }
-        else if (hasNextFriend && this.friendlistName.Length < PAGE_LIMIT)
+        else if (hasNextFriend && this.friendlistName.Length <= PAGE_LIMIT)
         {
             this.InstantiatePageButton("all");
         }
@@ -167,10 +167,10 @@ public class InviteFriendsButton : MonoBehaviour
 
     public void AddFriendsPreviousPage ()
     {
-        // lastFriend holds the end of the page on screen, so going back two page lengths gives the
-        // start of the previous page. For example, showing 40–59 leaves lastFriend at 60, and 60 -
-        // 40 = 20 shows 20–39.
-        int firstPage = this.lastFriend - (PAGE_LIMIT * 2);
+        // lastFriend holds the end of the page on screen, so rounding its last index down to a page
+        // start and going back one page length gives the start of the previous page. For example,
+        // showing 40–59 leaves lastFriend at 60, which gives 20 and shows 20–39.
+        int firstPage = (((this.lastFriend - 1) / PAGE_LIMIT) - 1) * PAGE_LIMIT;
 
         if (firstPage <= 0)
         {
