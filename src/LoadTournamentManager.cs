@@ -199,8 +199,8 @@ public class LoadTournamentManager : MonoBehaviour
 	        char4Label = GameObject.Find("Char4_Label");
 	        nextCharLabel = char4Label;
 	        
-	        // Match 4 reuses BattleCircle3 and opoBattle3, so the final fight takes over the third
-	        // slot's circle and sprite.
+	        // Match 4 shows the champion in opoBattle4, its own slot's sprite; the circle is still
+	        // BattleCircle3.
 	        nexbattleCircle = GameObject.Find("BattleCircle3");
 
 	        opoBattle1.SetActive(true);
@@ -216,7 +216,7 @@ public class LoadTournamentManager : MonoBehaviour
 	        wasDefeatedLabel = GameObject.Find("defeated3_Label");
 	        
 	        lastbattlepos = battle3pos;
-	        opoBattle = opoBattle3;
+	        opoBattle = opoBattle4;
 	        nexbattlepos = battle4pos;
 	        battleTime = battle4time;
 	        
