@@ -312,10 +312,8 @@ public class MenuPrefs : MonoBehaviour
     {
         try
         {
-            // The fallback here is the current autopower field, not defaultAutopower. The field's
-            // value at call time therefore decides the result for a missing key. defaultAutopower
-            // (1) is used only on the exception path.
-            return EncryptedPlayerPrefs.GetFloat("autopower", autopower);
+            // The fallback here is defaultAutopower (1), so a missing key reads as the default.
+            return EncryptedPlayerPrefs.GetFloat("autopower", defaultAutopower);
         }
         catch (System.NullReferenceException)
         {
@@ -338,9 +336,8 @@ public class MenuPrefs : MonoBehaviour
     {
         try
         {
-            // As with autopower, the fallback is the current field value. defaultPowerButtonFlip
-            // applies only when the read throws.
-            return EncryptedPlayerPrefs.GetFloat("powerbuttonflip",powerButtonFlip);
+            // As with autopower, the fallback is defaultPowerButtonFlip.
+            return EncryptedPlayerPrefs.GetFloat("powerbuttonflip",defaultPowerButtonFlip);
         }
         catch (System.NullReferenceException)
         {
