@@ -157,6 +157,7 @@ public class MissionCenter : MonoBehaviour
 	private int markerFrenzyMissed;
 	private int targetCounter;
 	private int actualPaddle;
+	private int senseiLevel;
 	private bool isMarkerHit;
 	private bool isEvilSensei;
 	private bool isGym;
@@ -197,12 +198,6 @@ public class MissionCenter : MonoBehaviour
 			holdMission1 = EncryptedPlayerPrefs.GetInt("mission1hold" , 0);
 			holdMission2 = EncryptedPlayerPrefs.GetInt("mission2hold" , 0);
 			holdMission3 = EncryptedPlayerPrefs.GetInt("mission3hold" , 0);
-			// These overwrite the stored hold values, so a slot already marked complete in an
-			// earlier match is listened to again. The reads above have no effect on what gets
-			// armed.
-			holdMission1 = 0;
-			holdMission2 = 0;
-			holdMission3 = 0;
 			puntosSurv = this.GetComponent<PuntosSurvival>();
 			GetListeningMissions();
 		}
@@ -1104,6 +1099,7 @@ public class MissionCenter : MonoBehaviour
 	}
 	
 	public void ReportSenseiLevel(int level){
+		senseiLevel = level;
 		MissionsSenseiLevel(level);
 	}
 	
@@ -1717,7 +1713,7 @@ public class MissionCenter : MonoBehaviour
 			}
 		}
 		if (listenSenseiLv5Training){
-			if (paddle==0) {
+			if (paddle==0 && senseiLevel >= 5) {
 				listenSenseiLv5Training=false;
 				CompleteMission("SenseiLvl5Training");
 			}
