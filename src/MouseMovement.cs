@@ -3003,15 +3003,15 @@ public class MouseMovement : MonoBehaviour
 		}
 		else
 		{
-			// Split-screen player 2 path looks up the main camera again before shaking.
-			MainCamera2 = GameObject.Find("Main Camera");
+			// Split-screen player 2 path looks up player one's main camera before shaking.
+			GameObject MainCamera1 = GameObject.Find("Main Camera");
 			if(zPos <0)
 			{
 				Hashtable args1 = new Hashtable();
 				args1.Add("amount", new Vector3 (0.02f,0.02f,0.02f));
 				args1.Add("time", 1);
 				args1.Add("islocal", true);
-				iTween.ShakePosition(MainCamera2, args1);
+				iTween.ShakePosition(MainCamera1, args1);
 				
 				Hashtable args2 = new Hashtable();
 				args2.Add("amount", new Vector3 (0.02f,0.02f,0.02f));
@@ -3056,7 +3056,7 @@ public class MouseMovement : MonoBehaviour
 		            args.Add("amount", new Vector3 (0.3f,0.3f,0.3f));
 		            args.Add("time", 1);
 					args.Add("islocal", true);
-					iTween.ShakePosition(MainCamera2, args);
+					iTween.ShakePosition(MainCamera1, args);
 					
 					Hashtable args2 = new Hashtable();
 		            args2.Add("amount", new Vector3 (0.3f,0.3f,0.3f));
@@ -3070,7 +3070,7 @@ public class MouseMovement : MonoBehaviour
 		            args.Add("amount", new Vector3 (0.5f,0.5f,0.5f));
 		            args.Add("time", 2);
 					args.Add("islocal", true);
-					iTween.ShakePosition(MainCamera2, args);
+					iTween.ShakePosition(MainCamera1, args);
 					
 					Hashtable args2 = new Hashtable();
 		            args2.Add("amount", new Vector3 (0.5f,0.5f,0.5f));
@@ -3084,7 +3084,7 @@ public class MouseMovement : MonoBehaviour
 		            args.Add("amount", new Vector3 (0.8f,0.8f,0.8f));
 		            args.Add("time", 3);
 					args.Add("islocal", true);
-					iTween.ShakePosition(MainCamera2, args);
+					iTween.ShakePosition(MainCamera1, args);
 					
 					Hashtable args2 = new Hashtable();
 		            args2.Add("amount", new Vector3 (0.8f,0.8f,0.8f));

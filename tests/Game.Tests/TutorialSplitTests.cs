@@ -286,6 +286,21 @@ add Loader LoadTutorial
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
+	[Fact]
+	public void Player2sBombOnPlayer1sSideShakesPlayer1sScreenAndKeepsPlayer2sCamera()
+	{
+		Harness.Run("");
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Harness.More("online false\n" + Script("split-menu.txt") + "frames 1\n" + PickSplit + "send Button_Play OnClick\nframes 1\n"
+			+ "load SplitScreen\n" + Script("split-scene.txt") + "mouse 400 100 down\nframes 2\n");
+		var player2 = GameObject.Find("Player2").GetComponent<MouseMovement>();
+		player2.detonateBall(0.5f, 2);
+		Assert.NotNull(GameObject.Find("Main Camera").GetComponent<iTween>());
+		var camera2 = typeof(MouseMovement).GetField("MainCamera2", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Assert.Equal("Main Camera2", ((GameObject)camera2.GetValue(player2)).name);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
 	/// <summary>A player's stroke by touch on Android: the finger in their half of the screen moves
 	/// 100 a frame (player 2 sits at the top, upside down), then their paddle meets the ball.</summary>
 	static string TouchHit(int player, int finger)
