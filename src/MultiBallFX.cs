@@ -113,6 +113,7 @@ public class MultiBallFX : MonoBehaviour {
 			}
 		}else{ 
 			//nivel 2 (los dos fantasmas)
+			ghostLight2.SetActive(true);
 			if (ballCloneScript.realBall() == 1 && ball.GetComponent<Renderer>().enabled){
 				ghostLight1.transform.position = ball.transform.position;
 				ghostLight2.transform.position = ballClone2.transform.position;
