@@ -12,8 +12,9 @@ public class MultipleClipsFromSource : MonoBehaviour {
 
 	void SoundClip1()
 	{
-		// This only assigns the clip and does not start playback.
+		// This assigns the clip and starts playback.
 		GetComponent<AudioSource>().clip = Sound1;
+		GetComponent<AudioSource>().Play();
 	}
 
 	// Update is called once per frame
