@@ -479,8 +479,7 @@ public class NetBall : MonoBehaviour {
 		
 		/////////////////////////////////Focus
 		
-		Vector3 invertedPos = new Vector3 (hitPos.x*-1,hitPos.y,hitPos.z*-1);
-		Player2.GetComponent<RemotePlayer>().player2HitPos = invertedPos;
+		Player2.GetComponent<RemotePlayer>().player2HitPos = hitPos;
 		Player2.GetComponent<PlayerState>().remoteFocus = remoteFocus;
 	}
 	

@@ -115,9 +115,7 @@ public class RemotePlayer : MonoBehaviour
                 if (mouseMovement.pelotaHija.getSuperSmashShot() && shotType != 3)
                 {
                     pelota.deactivateSuperSmashShot();
-                    // The remote hit position is flipped on x and z before the fire effect is
-                    // placed there.
-                    mouseMovement.fireHit.transform.position = new Vector3(player2HitPos.x * -1, player2HitPos.y, player2HitPos.z * -1);
+                    mouseMovement.fireHit.transform.position = player2HitPos;
                     mouseMovement.fireHit.GetComponentInChildren<ParticleSystem>().Play(true);
 
                 }

@@ -184,6 +184,16 @@ public class OnlineMatchTests
 	}
 
 	[Fact]
+	public void PeersHitPositionIsKeptOnThePeersSide()
+	{
+		StartMatch(false);
+		Harness.More("rpc Network BallInfoHit 2.5 (0.2,1.2,-2.5) 0 0 1 false 0\nframes 1\n");
+		Vector3 hit = Interpreter.Find("Player2").GetComponent<RemotePlayer>().player2HitPos;
+		Assert.Equal(0.2f, hit.x, 3);
+		Assert.Equal(-2.5f, hit.z, 3);
+	}
+
+	[Fact]
 	public void HostScoresThePeersOutBallAndTellsThePeer()
 	{
 		StartMatch(true);
