@@ -50,8 +50,8 @@ public class NetSync : MonoBehaviour {
         remotePlayerScript = remotePlayer.GetComponent("RemotePlayer") as RemotePlayer;//No borrar
 
         // ServiceTurn acts only on the server, so a client learns the first service turn from the
-        // server's broadcast.
-        ServiceTurn();
+        // server's broadcast. It is deferred so that NetGameState.Start has run first.
+        Invoke("ServiceTurn", 0f);
     }
 
     //--------------- 1. INICIO DE PARTIDA ------------------//
