@@ -17,6 +17,7 @@ public class OnlineGradingUI : MonoBehaviour {
     private bool isIncreasing;
     private int targetTotal = 0;
     private int currentTotal = 0;
+    private float currentValue = 0f;
 
     private NetworkGrading netGrading;
 
@@ -47,7 +48,8 @@ public class OnlineGradingUI : MonoBehaviour {
     {
         if (isIncreasing)
         {            
-            currentTotal = (int)Mathf.Clamp(currentTotal + (targetTotal * Time.fixedDeltaTime * speedText), 0, targetTotal);
+            currentValue = Mathf.Clamp(currentValue + (targetTotal * Time.fixedDeltaTime * speedText), 0, targetTotal);
+            currentTotal = (int)currentValue;
             LabelPuntosTotal.text = currentTotal.ToString();
             
             // A target of zero or less clamps straight to it, so the XP bar still starts filling
