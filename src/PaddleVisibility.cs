@@ -225,7 +225,7 @@ public class PaddleVisibility : MonoBehaviour
 						iTweenEvent.GetEvent(gameObject, "fadeoutpaddle").Play();
 						hide = false;
 						SendMessageToTrailEmitter("StartEmitter");
-					} else if (hide == false)
+					} else if (transform.position.z <= -0.5f && hide == false)
 					{
 						iTweenEvent.GetEvent(gameObject, "minscalepaddle").Play();
 						iTweenEvent.GetEvent(gameObject, "fadeinpaddle").Play();
@@ -331,7 +331,7 @@ public class PaddleVisibility : MonoBehaviour
 						iTweenEvent.GetEvent(gameObject, "fadeoutpaddle").Play();
 						hide = false;
 						SendMessageToTrailEmitter("StartEmitter");
-					} else if (hide == false)
+					} else if (transform.position.z <= -0.5f && hide == false)
 					{
 						iTweenEvent.GetEvent(gameObject, "minscalepaddle").Play();
 						iTweenEvent.GetEvent(gameObject, "fadeinpaddle").Play();
