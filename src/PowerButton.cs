@@ -23,6 +23,8 @@ public class PowerButton : MonoBehaviour {
 
     private bool ruletaFinished;
 
+    private bool powerApplied;
+
     public AudioClip SoundTac, SoundSelec;
 
     private SurvivalUI estado;
@@ -117,6 +119,8 @@ public class PowerButton : MonoBehaviour {
 
             ruletaFinished = false;
 
+            powerApplied = false;
+
             // All power buttons start hidden; only the chosen one is shown later by
             // ActivateButton.
             ButtonFire.SetActiveRecursively(false);
@@ -166,6 +170,12 @@ public class PowerButton : MonoBehaviour {
 
     void SelectPowerToActivate()
     {
+        if (powerApplied)
+        {
+            return;
+        }
+        powerApplied = true;
+
         // Stopping early: the spin is halted, the matching select animation plays and the power
         // applies at once. ruletaFinished is not set here.
         if (!ruletaFinished)
@@ -336,6 +346,7 @@ public class PowerButton : MonoBehaviour {
     /// </summary>
     public void ShowLoadedPowerButton(string loadedPower)
     {
+        powerApplied = false;
         switch (loadedPower)
         {
             case "big":

@@ -198,6 +198,20 @@ add Profile/Record ShowPlayerGCStats
 			Assert.True(GameObject.Find("Player1/Paddle").GetComponent<PaddleVisibility>().IsPaddlePowered);
 	}
 
+	[Fact]
+	public void APowerIsUsedOncePerOfferHoweverOftenItIsTapped()
+	{
+		Match("wait 1.5\nwait 1.2\nsend PowerButton/Anchor/Button OnClick\nframes 2\nsend PowerButton/Anchor/Button OnClick\nframes 2\n", ("power", "shrink"));
+		var fleatrainer = typeof(SurvivalAI).GetField("fleatrainer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		var ai = GameObject.Find("Pared").GetComponent<SurvivalAI>();
+		Assert.Equal(1, (int)fleatrainer.GetValue(ai));
+		// A power offered again on the button still shown is used by the next tap.
+		Get("PowerButton/Anchor/Button").GetComponent<PowerButton>().ShowLoadedPowerButton("shrink");
+		Harness.More("wait 1.2\nsend PowerButton/Anchor/Button OnClick\nframes 2\n");
+		Assert.Equal(2, (int)fleatrainer.GetValue(ai));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
 	// ---------- job 9: belt missions ----------
 
 	/// <summary>The additive scene that shows a reward: one panel per unlock and prize, each with its OK button.</summary>
