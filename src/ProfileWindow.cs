@@ -171,7 +171,7 @@ public class ProfileWindow : MonoBehaviour {
 		float elapsedTime = EncryptedPlayerPrefs.GetFloat ("elapsedTime", 0) + Time.time;
 		playTimeSpan = System.TimeSpan.FromSeconds(elapsedTime);
 		timePlayedString = LocalizeLabel("Time") + " ";
-		timePlayedString += string.Format("{0:D2}h {1:D2}m", playTimeSpan.Hours,playTimeSpan.Minutes);
+		timePlayedString += string.Format("{0:D2}h {1:D2}m", (long)playTimeSpan.TotalHours,playTimeSpan.Minutes);
 		timePlayed.text = timePlayedString;
 	}
 	
