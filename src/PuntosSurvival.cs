@@ -500,15 +500,14 @@ public class PuntosSurvival : MonoBehaviour
 	
 	void ChangeScore(long newScore){
 		long calculatedScore;
-		// IsSpinHit clears the paddle's spin flag as a side effect, so calling it here consumes a
-		// pending spin hit. While one is pending, neither branch adds points, but the display
-		// factor and mission report still run.
-		if (currentLevel==1 && IsSpinHit()==false)
+		// The paddle's spin flag is left untouched here, so CheckSpinMaster can still read it.
+		// The display factor and mission report run on every change.
+		if (currentLevel==1)
 		{
 			calculatedScore = score + (long) (newScore*scoreMultiplier);
 			score = CheckScoreLimit(calculatedScore);
 		}
-		else if (currentLevel>1 && IsSpinHit()==false)
+		else if (currentLevel>1)
 		{
 			// Example at level 2: 79 base points × multiplier 3 × 1.7 = 402.9, floored to 402.
 			// Level 1 skips defaultMultiplier because it is still 1 there.
@@ -1016,9 +1015,8 @@ public class PuntosSurvival : MonoBehaviour
 	}
 	
 	void CheckSpinMaster(){
-		// IsSpinHit has already consumed the spin flag here, so the ChangeScore inside
-		// ShowSpinMaster sees no pending spin and adds its points. A weak spin (factor below 5) is
-		// consumed without a bonus.
+		// IsSpinHit consumes the spin flag here. A weak spin (factor below 5) is consumed without a
+		// bonus.
 		if (IsSpinHit() == true){
 			if(spinFactor >= 5){
 				ShowSpinMaster();
