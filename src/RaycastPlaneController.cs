@@ -16,8 +16,8 @@ public class RaycastPlaneController : MonoBehaviour {
 	private float colliderOriginalPosX;
 	
 	/// <summary>
-	/// The gap between the heights is 0.5, and every raise or lower shifts the collider x by that
-	/// amount.
+	/// The gap between the heights is 0.5, and every raise shifts the collider x by that amount; a
+	/// lower shifts it back by the plane's height above LOW_HEIGHT.
 	/// </summary>
 	private float LOW_HEIGHT = 1.15f;
 	private float HIGH_HEIGHT = 1.65f;
@@ -30,6 +30,7 @@ public class RaycastPlaneController : MonoBehaviour {
 		colliderP1 = Player1.gameObject.GetComponent<BoxCollider>();
 		colliderCenterP1 = colliderP1.center;
 		colliderOriginalPosX = colliderP1.center.x;
+		originalPos = transform.position;
 		if (Player1.currentGame == GameType.split)
 		{
 			colliderP2 = Player2.gameObject.GetComponent<BoxCollider>();
@@ -72,15 +73,16 @@ public class RaycastPlaneController : MonoBehaviour {
 		// Only undoes goUp; calling it when already low changes nothing.
 		if (isHigh)
 		{
+			float shift = originalPos.y - LOW_HEIGHT;
 			originalPos.y = LOW_HEIGHT;
 			transform.position = originalPos;
 			Player1.paddleHeight = LOW_HEIGHT;
-			colliderCenterP1.x += HIGH_HEIGHT - LOW_HEIGHT;
+			colliderCenterP1.x += shift;
 			Player1.gameObject.GetComponent<BoxCollider>().center = colliderCenterP1; 
 			if (Player1.currentGame == GameType.split)
 			{
 				Player2.paddleHeight = LOW_HEIGHT;			
-				colliderCenterP2.x += HIGH_HEIGHT - LOW_HEIGHT;
+				colliderCenterP2.x += shift;
 				Player2.gameObject.GetComponent<BoxCollider>().center = colliderCenterP2; 
 			}
 			isHigh = false;
