@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Rescales its own label on enable, using the localize key plus the system language name as the
@@ -69,9 +70,9 @@ public class ScaleLabel : MonoBehaviour {
 			}
 		}
 
-		// float.Parse uses the current culture, so the XML values must match its decimal
+		// float.Parse uses the invariant culture, so the XML values use a dot as decimal
 		// separator.
-		tmpScale = float.Parse(scale);
+		tmpScale = float.Parse(scale, CultureInfo.InvariantCulture);
 
 		return tmpScale;
 	}
@@ -95,7 +96,7 @@ public class ScaleLabel : MonoBehaviour {
 			}
 		}
 
-		tmpScale = float.Parse(scale);
+		tmpScale = float.Parse(scale, CultureInfo.InvariantCulture);
 
 		return tmpScale;
 	}
