@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Xml;
+using System.Globalization;
 
 /// <summary>
 /// Same lookup as ScaleLabel, but keys get "Prefab" between the localize key and the language.
@@ -54,8 +55,8 @@ public class ScalePrefabLabel : MonoBehaviour {
 			}
 		}
 
-		// Parsing uses the current culture's decimal separator.
-		tmpScale = float.Parse(scale);
+		// Parsing uses the invariant culture's decimal separator.
+		tmpScale = float.Parse(scale, CultureInfo.InvariantCulture);
 
 		return tmpScale;
 	}
@@ -77,7 +78,7 @@ public class ScalePrefabLabel : MonoBehaviour {
 			}
 		}
 		
-		tmpScale = float.Parse(scale);
+		tmpScale = float.Parse(scale, CultureInfo.InvariantCulture);
 		
 		return tmpScale;
 	}
