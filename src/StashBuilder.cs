@@ -48,6 +48,7 @@ public class StashBuilder : MonoBehaviour
 	{
 		//Revisar si hay un unlock del player 1 o 2. Mostrar.
 		SplitUnlockGadgets ();
+		LabelPos ();
 	}
 
 	void SplitUnlockGadgets()
@@ -85,15 +86,18 @@ public class StashBuilder : MonoBehaviour
 		// currentLvl instead of taking them as arguments.
 		currentLvl=level;
 		button=buttonItem;
+		bool alreadyPlaced=button.activeSelf;
 		//Activar el boton
 		button.SetActiveRecursively(true);
-		// A button that was already unlocked through the saved levels is activated again here and
-		// given a new, higher slot.
-		buttonPos++;
-		//Possitionar el boton
-		PossitionButton ();
-		//Elegir el fondo del boton 
-		ChooseBack ();
+		// A button that was already unlocked through the saved levels keeps the slot it has.
+		if(!alreadyPlaced)
+		{
+			buttonPos++;
+			//Possitionar el boton
+			PossitionButton ();
+			//Elegir el fondo del boton 
+			ChooseBack ();
+		}
 		//Cambiar el Label
 		UILabel buttonLabel;
 		string buttonLabelName=SplitButtonName(button);
