@@ -87,11 +87,9 @@ public class StashSelection : MonoBehaviour {
 
 		if(!gadgetButton.powerIsBeingActivate){
 			
-			// In online matches, every gadget except the bomb is reported to grading here. The
-			// bomb is synced separately through SendBombActivated inside UseBombGadget.
-			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb") {
-				netGrading.reportGadgetUseByPlayer();
-			}			
+			// In online matches, every gadget except the bomb is reported to grading below once its
+			// stock drops. The bomb is synced separately through SendBombActivated inside UseBombGadget.
+			int stockBefore = player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad;
 
 			if (transform.name == "Button_Bomb"){
 				UseBombGadget();
@@ -109,6 +107,9 @@ public class StashSelection : MonoBehaviour {
 				UseEnergyGadget();
 			} 	
 
+			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad < stockBefore) {
+				netGrading.reportGadgetUseByPlayer();
+			}
 		}
 	}
 
@@ -124,9 +125,7 @@ public class StashSelection : MonoBehaviour {
 
 		if(!gadgetButton.powerIsBeingActivate){
 			
-			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb") {
-				netGrading.reportGadgetUseByPlayer();
-			}			
+			int stockBefore = player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad;
 			
 			if (transform.name == "Button_Bomb"){
 				UseBombGadget();
@@ -144,6 +143,9 @@ public class StashSelection : MonoBehaviour {
 				UseEnergyGadget();
 			} 	
 			
+			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad < stockBefore) {
+				netGrading.reportGadgetUseByPlayer();
+			}
 		}
 	}
 	
