@@ -675,7 +675,10 @@ public class SurvivalAI : MonoBehaviour {
             }
 
             // Stores the current level before forcing level 1.
-            stoerdDificulty = Dificulty;
+            if (isShrink == false)
+            {
+                stoerdDificulty = Dificulty;
+            }
             Dificulty = 1;
             
 
