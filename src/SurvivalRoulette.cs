@@ -299,7 +299,7 @@ public class SurvivalRoulette : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Left and right are redrawn until they differ, so a miss never lines up all three reels.
+	/// Left and right are redrawn until they show different symbols, so a miss never lines up all three reels.
 	/// </summary>
 	public void NoRewardRandom()
 	{
@@ -327,7 +327,7 @@ public class SurvivalRoulette : MonoBehaviour
 			}
 		}
 		// With rewardRange at 1 this loop never ends; it relies on both modes setting 4 or 7.
-		while(noRewardRight == noRewardLeft)
+		while(noRewardRight == noRewardLeft || (currentgame == GameType.survival && ((noRewardLeft == 4 && noRewardRight == 6) || (noRewardLeft == 6 && noRewardRight == 4))))
 		{
 			noRewardRight = Random.Range (0, rewardRange);
 		}
