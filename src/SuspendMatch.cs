@@ -13,6 +13,7 @@ public class SuspendMatch : MonoBehaviour {
 	private Estados gameControl;
 	private PlayerState playerState;
 	private BallMovWithWaypoint ball;
+	private bool freshMatchSaved;
 
 
 	// Use this for initialization
@@ -30,11 +31,11 @@ public class SuspendMatch : MonoBehaviour {
 	
 	/// <summary>
 	/// Unity calls this on both pause and resume, and it takes no flag here, so the match is saved
-	/// on every focus change, including the resume call.
+	/// on every focus change, including the resume call, until a win has saved the next match fresh.
 	/// </summary>
 	void OnApplicationPause() {
 		
-		SaveAndSuspend ();
+		if (!freshMatchSaved) SaveAndSuspend ();
 	}
 	
 	/// <summary>
@@ -477,12 +478,14 @@ public class SuspendMatch : MonoBehaviour {
 	public void SaveAndSuspendFromPanelWin(){
 		
 		SaveMatch();
+		freshMatchSaved = true;
 		
 	}
 	
 	public void SaveAndSuspendAfterWin(string cup, int match){
 		
 		SaveMatch(cup, match);
+		freshMatchSaved = true;
 	}
 	
 	/// <summary>

@@ -202,6 +202,9 @@ load MainMenu
 		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("currentmatchmrtee"));
 		Assert.Equal(2, SuspendMatch.GetSuspendedMatch());
 		Assert.Equal(EncryptedPlayerPrefs.GetString("mrteematch2"), EncryptedPlayerPrefs.GetString("character"));
+		// The app paused on the win panel keeps the next match saved fresh.
+		Harness.More("send Loader OnApplicationPause\nframes 1\n");
+		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("suspendedpointsplayer"));
 
 		// The first tap only fills the XP bar; the second loads the next match's loader.
 		output = Harness.More("send Button_PlayNextMatch OnClick\nframes 2\n");
