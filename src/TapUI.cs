@@ -10,6 +10,7 @@ public class TapUI : MonoBehaviour
 	private bool isTapFilling;
 
 	private float tapTime = 0.3f;
+	private float rotateOffset;
 
 	void Start ()
 	{
@@ -53,7 +54,9 @@ public class TapUI : MonoBehaviour
 
 	void RotateBegin()
 	{
-		iTween.RotateBy(Tap, iTween.Hash("z", Random.Range(-0.15f, 0.15f), "time", 0.3f, "easetype", "easeOutSine", "oncomplete", "RotateLoop", "oncompletetarget", gameObject));
+		float target = Random.Range(-0.15f, 0.15f);
+		iTween.RotateBy(Tap, iTween.Hash("z", target - rotateOffset, "time", 0.3f, "easetype", "easeOutSine", "oncomplete", "RotateLoop", "oncompletetarget", gameObject));
+		rotateOffset = target;
 	}
 
 	/// <summary>
@@ -64,7 +67,9 @@ public class TapUI : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.1f);
 
-		iTween.RotateBy(Tap, iTween.Hash("z", Random.Range(-0.15f, 0.15f), "time", 0.2f, "easetype", "easeOutSine", "oncomplete", "RotateLoop", "oncompletetarget", gameObject));
+		float target = Random.Range(-0.15f, 0.15f);
+		iTween.RotateBy(Tap, iTween.Hash("z", target - rotateOffset, "time", 0.2f, "easetype", "easeOutSine", "oncomplete", "RotateLoop", "oncompletetarget", gameObject));
+		rotateOffset = target;
 	}
 
 	IEnumerator Filling()
