@@ -124,10 +124,9 @@ public class UIPrioritaizer : MonoBehaviour
 
 			
 		}
-		else
+		else if(typeOfUISelected)
 		{
-			// A release clears the flag without checking typeOfUISelected, so it fails if no
-			// player was ever assigned.
+			// A release clears the flag only once a player has been assigned.
 			UIPressed = false;
 			playerMouseMovement.inputOnUI = false;
 			if(isPauseButton && game.GetCurrentGame() == GameType.split)
