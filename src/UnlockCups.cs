@@ -54,13 +54,13 @@ public class UnlockCups : MonoBehaviour {
 		suspendedCup = suspendedCup.ToLower ();
 		string currentCup = menuPrefs.LoadSelectedCupPrefs ();
 		
-		// The resume button is labelled with the currently selected cup even when a different cup
-		// was suspended, while the match number always comes from the suspended match.
+		// The resume button is labelled with the suspended cup even when a different cup is
+		// selected, and the match number always comes from the suspended match.
 		if (suspended == 1) {
 			if (suspendedCup.Equals (currentCup)) {
 				SetResumeCupButtonLabel(suspendedCup);
 			} else {
-				SetResumeCupButtonLabel(currentCup);
+				SetResumeCupButtonLabel(suspendedCup);
 			}
 		}
 	
