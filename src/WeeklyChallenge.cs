@@ -209,6 +209,13 @@ public class WeeklyChallenge : MonoBehaviour {
                 Debug.Log("Revisando semana - guardamos semana actual, garantiza que no haya repeticiones");
                 EncryptedPlayerPrefs.SetInt("fbscoreWeek", client);
             }
+            //Caso 6) Ha pasado otro año desde una semana anterior a la 52, por lo cual no se entregan premios
+            else
+            {
+                RestartChallengeValues();
+                WeekCounter(1);
+                EncryptedPlayerPrefs.SetInt("fbscoreWeek", client);
+            }
         }
         //Caso 5) Han pasado 0 semanas (mismo día del mismo challenge)
         else if (client == server)
@@ -361,6 +368,13 @@ public class WeeklyChallenge : MonoBehaviour {
                 Debug.Log("Revisando semana - guardamos semana actual, garantiza que no haya repeticiones");
                 EncryptedPlayerPrefs.SetInt("fbscoreWeek", client);
             }
+            //Caso 6) Ha pasado otro año desde una semana anterior a la 52, por lo cual no se entregan premios
+            else
+            {
+                RestartChallengeValues();
+                WeekCounter(1);
+                EncryptedPlayerPrefs.SetInt("fbscoreWeek", client);
+            }
         }
         //Caso 5) Han pasado 0 semanas (mismo día del mismo challenge)
         else if (client == server)
@@ -459,8 +473,8 @@ public class WeeklyChallenge : MonoBehaviour {
     }
 
     /// <summary>
-    /// Example: at 10:15:30 this gives 30 s, 45 min and 14 h. Since minutes and seconds range 0 to
-    /// 59, each value here is always 1 to 60 and the 60 checks below never fire.
+    /// Example: at 10:15:30 this gives 30 s on the timer, 44 min and 13 h. Since minutes and seconds
+    /// range 0 to 59, the timer always holds the current minute, so the checks below always borrow.
     /// </summary>
     void CalculateRemainingTime(int hours, int minutes, int seconds)
     {
@@ -470,11 +484,11 @@ public class WeeklyChallenge : MonoBehaviour {
 
         timerSeconds = remainingSeconds;
 
-        if (remainingSeconds == 60)
+        if (remainingSeconds > 0)
         {
             remainingMinutes--;
         }
-        if (remainingMinutes == 60)
+        if (remainingMinutes < 60)
         {
             remainingHours--;
         }

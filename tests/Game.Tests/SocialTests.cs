@@ -329,6 +329,7 @@ frames 1
 	[InlineData(9, 1, "2015-03-09 10:15:30", 0)]
 	[InlineData(53, 1, "2016-01-04 10:15:30", 25)]
 	[InlineData(52, 1, "2016-01-11 10:15:30", 0)]
+	[InlineData(30, 1, "2016-01-11 10:15:30", 0)]
 	public void OnlyATopThreePlaceInTheWeekJustEndedPays(int storedWeek, int place, string now, int coins)
 	{
 		using (new Clock(now))
@@ -383,11 +384,11 @@ frames 1
 				Assert.True(FB.IsLoggedIn);
 				Assert.Contains("FacebookLeaderboard - place 1 of 6 with 52000", output);
 				Assert.Equal(new[] { "PLAYER", "Ana", "45,000" }, new[] { Text("Row1/Name"), Text("Row2/Name"), Text("Row2/Score") });
-				Assert.Equal("6D 14H 45M", Text("TimeLabel"));
+				Assert.Equal("6D 13H 44M", Text("TimeLabel"));
 				Assert.Equal("SocialFacebookInvite", Key("FacebookGO/ButtonLabel"));
 
 				Harness.More("wait 31");
-				Assert.Equal("6D 14H 44M", Text("TimeLabel"));
+				Assert.Equal("6D 13H 43M", Text("TimeLabel"));
 
 				// Logged in, the same button invites.
 				Harness.More("send Button_WeeklyInvite OnClick");
