@@ -49,9 +49,10 @@ public class xpBar : MonoBehaviour {
 	private bool isLastLevelXpChecked; //asegura que gestiona el último nivel sólo una vez
 
 	void Start () {
-		// The level is one plus the sum of the five skill levels. If each skill stops at 3, as the
-		// level-up check assumes, the top level is 1 + 5 × 3 = 16.
-		currentPlayerLevel = 1 + EncryptedPlayerPrefs.GetInt("EnergyLvl") + EncryptedPlayerPrefs.GetInt("BombLvl") + EncryptedPlayerPrefs.GetInt("MultiballLvl") + EncryptedPlayerPrefs.GetInt("ExtensionsLvl") + EncryptedPlayerPrefs.GetInt("StashLvl");
+		// The level is one plus the sum of the five skill levels, or the level saved by the last
+		// level-up if that is higher, so a point not yet spent still counts. If each skill stops at
+		// 3, as the level-up check assumes, the top level is 1 + 5 × 3 = 16.
+		currentPlayerLevel = Mathf.Max(1 + EncryptedPlayerPrefs.GetInt("EnergyLvl") + EncryptedPlayerPrefs.GetInt("BombLvl") + EncryptedPlayerPrefs.GetInt("MultiballLvl") + EncryptedPlayerPrefs.GetInt("ExtensionsLvl") + EncryptedPlayerPrefs.GetInt("StashLvl"), EncryptedPlayerPrefs.GetInt("playerXPlvl",1));
 		Debug.Log("CurrentPlayerLevel: "+currentPlayerLevel);
 		// CheckLevelUnlocked increments this saved value on each level-up, so it has to start from
 		// the level computed here.

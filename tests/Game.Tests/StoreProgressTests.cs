@@ -469,6 +469,16 @@ send Button_60 OnClick
 	}
 
 	[Fact]
+	public void AnUnspentSkillPointKeepsItsLevelSoTheNextMatchGivesNoSecond()
+	{
+		Harness.Run(MatchEnd);
+		Harness.More(MatchEnd);
+		Assert.Equal(2, Pref("playerXPlvl"));
+		Assert.Equal(1, Pref("SPleft"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void SkillPointSpentAfterAMatchRaisesTheSkill()
 	{
 		Harness.Run("");
