@@ -173,6 +173,8 @@ public class XpBarOnline : xpBar {
 					labelprogress.text = Mathf.FloorToInt((Mathf.Clamp01(getLvlPlayerXp()/getNextLvlXpDiff())*100)).ToString() + "%";
 					InitBar();
 					return;
+				} else {
+					fillingBar = false;
 				}
 		}
 		if (newPlayerXP < nextLevelXP) {
