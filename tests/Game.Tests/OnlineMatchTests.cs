@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 13, the online match: a Google Play room found from the rooms panel, the dice that pick the
+/// The online match: a Google Play room found from the rooms panel, the dice that pick the
 /// host, the engine's networking started or joined, the OnlineMatch level moved by the peer's RPCs,
 /// ranking points and XP saved, rematch, next rival and lost connections. The peer's side (room
 /// callbacks, its messages and RPCs, the engine's network events) is played by host commands.

@@ -11,7 +11,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18-20: the weekly challenge, Facebook, and Google Play achievements and leaderboards.</summary>
+/// <summary>The weekly challenge, Facebook, and Google Play achievements and leaderboards.</summary>
 public class SocialTests
 {
 	// Consent scene: the age check passes (or not), which starts Flurry and Google Play services.
@@ -118,7 +118,7 @@ active Menu true
 frames 2
 ";
 
-	// Survival scene at the end of a run of 52000 points: the run's own systems stay off (job 8);
+	// Survival scene at the end of a run of 52000 points: the run's own systems stay off;
 	// the end panel holds the weekly challenge, the share and the leaderboard buttons.
 	const string Survival = @"
 load ""Dojo- Survival- Alex""
@@ -289,7 +289,7 @@ frames 1
 		}
 	}
 
-	// ---------- job 18: weekly challenge ----------
+	// ---------- weekly challenge ----------
 
 	[Fact]
 	public void TheWeeksScoreIsRankedAndItsPlaceIsPaidOnceTheNextWeek()
@@ -458,7 +458,7 @@ frames 1
 		}
 	}
 
-	// ---------- job 19: Facebook ----------
+	// ---------- Facebook ----------
 
 	[Fact]
 	public void FacebookLogsInInvitesPostsAchievementsAndLogsOut()
@@ -528,7 +528,7 @@ send InviteWindow/Button_Invite OnClick
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 20: Google Play ----------
+	// ---------- Google Play ----------
 
 	[Fact]
 	public void GooglePlaySignsInUploadsWhatWasEarnedOfflineShowsAchievementsAndSignsOut()

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>Start-up and consent, main menu and save data, options, server values, credits, debug console.</summary>
 public class StartupMenuTests
 {
-	// ---------- job 1: start-up and consent ----------
+	// ---------- start-up and consent ----------
 
 	[Fact]
 	public void ExpansionFilePresentLoadsSplash()
@@ -102,7 +102,7 @@ frames 2
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 2: main menu and save data ----------
+	// ---------- main menu and save data ----------
 
 	const string Loading = @"
 load Loading_Inicial
@@ -402,7 +402,7 @@ frames 1
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 3: options ----------
+	// ---------- options ----------
 
 	const string Options = @"
 load MainMenu
@@ -569,7 +569,7 @@ active PanelOptions true
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 22: server values ----------
+	// ---------- server values ----------
 
 	/// <summary>Serves the given paths on loopback while the script runs, mapped as the game's server.</summary>
 	static string RunWithServer(Dictionary<string, string> files, string script)
@@ -654,7 +654,7 @@ active PanelOptions true
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 23: credits ----------
+	// ---------- credits ----------
 
 	static string Credits()
 	{
@@ -718,7 +718,7 @@ set UI/PanelCredits CreditsScreenManager panelMain @UI/PanelMain
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 24: debug console ----------
+	// ---------- debug console ----------
 
 	const string Console = @"
 load MainMenu

@@ -4,7 +4,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 12: store with coins, coin packs, XP and skill levels, unlock progress, profile.</summary>
+/// <summary>Store with coins, coin packs, XP and skill levels, unlock progress, profile.</summary>
 public class StoreProgressTests
 {
 	// ---------- scenes ----------
@@ -154,7 +154,7 @@ wait 5
 	static bool Active(string path) { return GameObject.Find(path) != null; }
 	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
-	// ---------- job 14: store with coins ----------
+	// ---------- store with coins ----------
 
 	[Fact]
 	public void BoughtPaddleTakesItsPriceIsSavedAndEquipped()
@@ -413,7 +413,7 @@ frames 1
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 15: coin packs for money ----------
+	// ---------- coin packs for money ----------
 
 	[Fact]
 	public void CoinPacksAreAnsweredUnpaidAndAddNoCoins()
@@ -453,7 +453,7 @@ send Button_60 OnClick
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 16: XP and skill levels ----------
+	// ---------- XP and skill levels ----------
 
 	[Fact]
 	public void MatchXpLevelsUpGivesASkillPointAndLoadsTheSkillScreen()
@@ -538,7 +538,7 @@ frames 2
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 17: unlock progress ----------
+	// ---------- unlock progress ----------
 
 	/// <summary>The menu's progress manager with its unlockers, and the unlock progress bar (hidden).</summary>
 	const string Unlocks = @"
@@ -713,7 +713,7 @@ wait 0.5
 	}
 
 
-	// ---------- job 21: profile and statistics ----------
+	// ---------- profile and statistics ----------
 
 	/// <summary>The profile window (hidden) with its stat labels and service buttons, the record label and the profile button.</summary>
 	const string Profile = @"

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using Xunit;
 
-/// <summary>Issue 9: survival against the Sensei, belt missions, reward roulette.</summary>
+/// <summary>Survival against the Sensei, belt missions, reward roulette.</summary>
 public class SurvivalTests
 {
 	// ---------- the menu, the match scene and the player's strokes ----------
@@ -94,7 +94,7 @@ frames 1
 	static string Text(string path) { return Get(path).GetComponent<UILabel>().text; }
 	static PuntosSurvival Rules { get { return GameObject.Find("GameState").GetComponent<PuntosSurvival>(); } }
 
-	// ---------- job 8: survival against the Sensei ----------
+	// ---------- survival against the Sensei ----------
 
 	[Fact]
 	public void SenseiRunScoresHitsAndTargetsEndsWithTheBallsAndSavesAndReportsTheRecord()
@@ -212,7 +212,7 @@ add Profile/Record ShowPlayerGCStats
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 9: belt missions ----------
+	// ---------- belt missions ----------
 
 	/// <summary>The additive scene that shows a reward: one panel per unlock and prize, each with its OK button.</summary>
 	const string UnlocksScene = @"
@@ -284,7 +284,7 @@ active Unlocks false
 		Assert.Equal(33, EncryptedPlayerPrefs.GetInt("levelProgress"));
 	}
 
-	// ---------- job 10: reward roulette ----------
+	// ---------- reward roulette ----------
 
 	/// <summary>Three balls straight out: with coins the roulette is offered.</summary>
 	static readonly string Lost = "wait 1.5\n" + Serve + Miss + Serve + Miss + Serve + Miss + "wait 2\n";

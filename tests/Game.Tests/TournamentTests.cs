@@ -180,7 +180,7 @@ load MainMenu
 
 	static bool MatchOver() { return Active("PanelWin") || Active("PanelLose") || Active("PanelRuleta"); }
 
-	// ---------- job 4: a cup match against the AI ----------
+	// ---------- a cup match against the AI ----------
 
 	[Fact]
 	public void CupMatchAgainstYokoOnCenterControllerIsWonAndTheNextMatchLoads()
@@ -334,7 +334,7 @@ frames 2
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 6: pause ----------
+	// ---------- pause ----------
 
 	[Fact]
 	public void PauseStopsTimeAndTheCountdownStartsItAgain()
@@ -369,7 +369,7 @@ frames 2
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 5: suspend, resume, restart, rewind ----------
+	// ---------- suspend, resume, restart, rewind ----------
 
 	static int Score(Func<PuntosScript, int> side) { return side(Get<PuntosScript>("GameState")); }
 
@@ -488,7 +488,7 @@ frames 2
 		Assert.Empty(EngineLoop.Exceptions);
 	}
 
-	// ---------- job 7: gadgets and powers ----------
+	// ---------- gadgets and powers ----------
 
 	static PlayerState Player { get { return Get<PlayerState>("Player1"); } }
 
