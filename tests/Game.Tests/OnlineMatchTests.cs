@@ -43,7 +43,7 @@ public class OnlineMatchTests
 		PlayGamesPlatform.Instance.SignOut();
 		Room.Sent.Clear();
 		Room.Requests.Clear();
-		string output = Harness.Run(Script("j11-online-menu.txt") + "frames 1\n" + (signIn ? "send GooglePlay SignIn\n" : ""));
+		string output = Harness.Run(Script("online-menu.txt") + "frames 1\n" + (signIn ? "send GooglePlay SignIn\n" : ""));
 		EncryptedPlayerPrefs.SetInt("playerranking", ranking);
 		return output + Harness.More("send ButtonOnlineMatch OnClick\nactive PanelRooms true\nframes 1\nsend " + roomButton
 			+ " OnClick\nsend Button_Play OnClick\nframes 1\n");
@@ -64,7 +64,7 @@ public class OnlineMatchTests
 		string output = FindMatch(ranking, "Button_Street") + RollDice(host);
 		if (host) output += Harness.More("network joined\nframes 1\nrpc Connection GetPaddle 3 2 1 1 2 \"alley\" \"\"\nframes 1\n");
 		else output += Harness.More(Peer("IpConnect.127.0.0.1") + "network connected\nframes 1\nrpc Connection GetPaddle 3 2 1 1 2 \"alley\" \"\"\nframes 1\n");
-		output += Harness.More(Script("j11-online-loading.txt") + "frames 2\nshow Label_P1\nshow Label_P2\nsend Loader Loadlevel\nframes 1\n" + Script("j11-online-match.txt"));
+		output += Harness.More(Script("online-loading.txt") + "frames 2\nshow Label_P1\nshow Label_P2\nsend Loader Loadlevel\nframes 1\n" + Script("online-match.txt"));
 		if (!host) output += Harness.More("send Network GetServiceTurnRPC 1\n");
 		return output + Harness.More("wait 2\n");
 	}
@@ -94,7 +94,7 @@ public class OnlineMatchTests
 	[InlineData(0, 1, true, true, true)]
 	public void RoomsPanelUnlocksTheRoomsOfThePlayersRanking(int ranking, int unlockAll, bool dojo, bool street, bool lair)
 	{
-		Harness.Run(Script("j11-online-menu.txt") + "frames 1\n");
+		Harness.Run(Script("online-menu.txt") + "frames 1\n");
 		EncryptedPlayerPrefs.SetInt("playerranking", ranking);
 		EncryptedPlayerPrefs.SetInt("unlockonlinerooms", unlockAll);
 		Harness.More("active PanelRooms true\nframes 1\n");
@@ -317,7 +317,7 @@ public class OnlineMatchTests
 	public void PlayWithoutSignInOrConnectionOpensItsWindowInsteadOfARoom(bool signIn, bool online, string label, string key)
 	{
 		PlayGamesPlatform.Instance.SignOut();
-		Harness.Run(Script("j11-online-menu.txt") + "frames 1\n" + (signIn ? "send GooglePlay SignIn\n" : "") + "online " + (online ? "true" : "false") + "\n");
+		Harness.Run(Script("online-menu.txt") + "frames 1\n" + (signIn ? "send GooglePlay SignIn\n" : "") + "online " + (online ? "true" : "false") + "\n");
 		Room.Requests.Clear();
 		EncryptedPlayerPrefs.SetInt("playerranking", 25000);
 		Harness.More("send ButtonOnlineMatch OnClick\nactive PanelRooms true\nframes 1\nsend Button_Street OnClick\nsend Button_Play OnClick\nframes 1\n");
@@ -346,7 +346,7 @@ public class OnlineMatchTests
 	[Fact]
 	public void AcceptedInvitationJoinsItsRoomAndTheWindowSaysSo()
 	{
-		Harness.Run(Script("j11-online-menu.txt") + "frames 1\nsend GooglePlay initializeGooglePlayServices\nsend GooglePlay SignIn\nactive PanelRooms true\nframes 1\n");
+		Harness.Run(Script("online-menu.txt") + "frames 1\nsend GooglePlay initializeGooglePlayServices\nsend GooglePlay SignIn\nactive PanelRooms true\nframes 1\n");
 		PlayGamesPlatform.Instance.Configuration.InvitationDelegate(new Invitation("inv1", new Participant("p_rival", "Rival"), 0), false);
 		EncryptedPlayerPrefs.SetInt("roomselected", 0);
 		Harness.More("send GooglePlay AcceptInvitation\nframes 1\n");

@@ -59,13 +59,13 @@ frames 1
 load MainMenu
 ";
 
-	static string Menu(string clicks) { return Harness.More(Script("j8-cup-menu.txt") + clicks); }
+	static string Menu(string clicks) { return Harness.More(Script("cup-menu.txt") + clicks); }
 	static string Loader(bool firstMatch)
 	{
-		string loader = Script("j8-cup-loader.txt");
+		string loader = Script("cup-loader.txt");
 		return Harness.More((firstMatch ? loader : loader.Replace("\"MoverArbol\"", "\"MoverArbolMatchDefeated\"")) + "wait 20\n");
 	}
-	static string Match(string opponent) { return Harness.More(Script("j8-cup-match.txt") + opponent + Begin); }
+	static string Match(string opponent) { return Harness.More(Script("cup-match.txt") + opponent + Begin); }
 
 	/// <summary>From a first launch: tournament, the cup's button, play, the loading scene, the match scene.</summary>
 	static string StartCup(string cup, string opponent, string console = null)
