@@ -89,7 +89,7 @@ public class GameState : MonoBehaviour {
 	private int tauntCameraAmount = 0;
 	
 	private bool isPaddlePowerPower = false;
-	private bool isPaddlePowerPower2 = false;
+	private bool isPaddleSpinPower2 = false;
 	private bool isPaddleSpinPower = false;
 	private bool isPaddleSizePower = false;
 	
@@ -1092,8 +1092,8 @@ public class GameState : MonoBehaviour {
 	}
 	
 	public bool IsPaddleSpinPower2 {
-		get { return isPaddlePowerPower2;}
-		set { isPaddlePowerPower2 = value;}
+		get { return isPaddleSpinPower2;}
+		set { isPaddleSpinPower2 = value;}
 	}
 	
 	public bool IsPaddleSizePower {
