@@ -5187,7 +5187,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 		float localTime = timeDiv;
 		
 		bool done = false;
-		bool @out = false;
+		bool landedOffTable = false;
 		bool spins = false;
 		
 		int next = findNextPoint(transform.position);
@@ -5221,7 +5221,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 				
 				if (isOnTheTable(agregar) == false)
 				{
-					@out = true;
+					landedOffTable = true;
 					debugmostrar.mostrar ("fail");
 				}
 				
@@ -5268,7 +5268,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 			
 			for (int j = 1; j <= endTraj; j++)
 			{
-				if (@out == false)
+				if (landedOffTable == false)
 				{
 					if(j + next - 1 < cantWaypoint)
 					{
@@ -5285,7 +5285,7 @@ public class BallMovWithWaypoint : MonoBehaviour {
 				
 			}
 			
-			if (@out == false)
+			if (landedOffTable == false)
 			{
 				if (sideSpin > 2f || sideSpin < -2f)
 				{

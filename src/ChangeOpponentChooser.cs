@@ -28,14 +28,14 @@ public class ChangeOpponentChooser : MonoBehaviour
 
 	private void SetCrossplayConnection()
 	{
-		int @int = EncryptedPlayerPrefs.GetInt("crossPlayService");
+		int crossPlayService = EncryptedPlayerPrefs.GetInt("crossPlayService");
 		// 0 is Game Center, 1 is Google Play; any other value starts no search.
-		if (@int == 0)
+		if (crossPlayService == 0)
 		{
 			Debug.Log("SetCrossplayConnection - Find new Rival: Gamecenter");
 			this.FindNewOpponentGamecenter();
 		}
-		else if (@int == 1)
+		else if (crossPlayService == 1)
 		{
 			Debug.Log("SetCrossplayConnection - Find new Rival: Google Play");
 			this.FindNewOpponentGooglePlay();

@@ -44,11 +44,11 @@ public class UnlockTutorialPaddle : MonoBehaviour
 
 	private void AddCoinsToCount()
 	{
-		int @int = EncryptedPlayerPrefs.GetInt("tutorialcoins");
+		int tutorialCoins = EncryptedPlayerPrefs.GetInt("tutorialcoins");
 		// Adds the tutorial coin count to the total and records the same amount as "giftcoins"; a
 		// missing "tutorialcoins" key reads as the library default.
-		EncryptedPlayerPrefs.SetInt("coins", EncryptedPlayerPrefs.GetInt("coins", 0) + @int);
-		EncryptedPlayerPrefs.SetInt("giftcoins", @int);
+		EncryptedPlayerPrefs.SetInt("coins", EncryptedPlayerPrefs.GetInt("coins", 0) + tutorialCoins);
+		EncryptedPlayerPrefs.SetInt("giftcoins", tutorialCoins);
 	}
 
 	private void RegisterTutorialComplete()
