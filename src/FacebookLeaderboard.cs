@@ -24,7 +24,6 @@ public class FacebookLeaderboard : MonoBehaviour {
 	/// Seconds the end panel waits for the scores before it shows the no-connection state.
 	/// </summary>
 	private const float timeoutSeconds = 15f;
-	private const int INT_MAX = 2147483647;
 
 	private class Entry {
 		public string name;
@@ -112,8 +111,8 @@ public class FacebookLeaderboard : MonoBehaviour {
 	}
 
 	void SaveWeeklyScore(long score) {
-		if (score > INT_MAX)
-			score = INT_MAX;
+		if (score > int.MaxValue)
+			score = int.MaxValue;
 		if (score <= EncryptedPlayerPrefs.GetInt("fbscore", 0))
 			return;
 		EncryptedPlayerPrefs.SetInt("fbscore", (int)score);
