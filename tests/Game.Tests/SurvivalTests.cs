@@ -257,6 +257,15 @@ active Unlocks false
 	}
 
 	[Fact]
+	public void AMissionHeldInAnEarlierMatchIsNotCompletedAgain()
+	{
+		Match("wait 1.5\n" + Serve + Rally("Marker2x"), ("mission1hold", 1));
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("totalTargets"));
+		Assert.NotEqual("mission_hitScoreTarget", Get("MissionComplete/Anchor/MissionComplete/Label").GetComponent<UILocalize>().key);
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void ABoughtMissionIsNotPlayedAndTheBeltReplacesIt()
 	{
 		// Bought in the store: marked complete, so the match arms no mission and the target holds none.
