@@ -7,12 +7,8 @@ public class CameraReset : MonoBehaviour {
 
     //IN ORDER TO WORK, THIS SCRIPT IS LOCATED PREVIOUS TO THE PARENT OF THE CAMERA (I.E: CameraItems PARENTS IS ItemsCameraDisplacement)
     //NGUI ANCHORS AND AR SCENE RELY ON THE RESETTING PROPERTIES OF THIS SCRIPT
-    void Start() {
-        resetposY = ItemsCamera.transform.localPosition.y;    
-    }
-
     void Awake() {
-        resetposY = ItemsCamera.transform.localPosition.y;
+        resetposY = ItemsCamera.transform.localPosition.y;    
     }
 
     void OnEnable() {
