@@ -81,6 +81,14 @@ public class StashSelection : MonoBehaviour {
 		}
 	}
 	
+	/// <summary>
+	/// The player's stock of the gadgets reported to online grading: extensions, multiballs and
+	/// refills.
+	/// </summary>
+	private int GadgetStock() {
+		return player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad;
+	}
+	
 	private void OnClick() {	
 
 		parentAudioSource.Play();
@@ -89,7 +97,7 @@ public class StashSelection : MonoBehaviour {
 			
 			// In online matches, every gadget except the bomb is reported to grading below once its
 			// stock drops. The bomb is synced separately through SendBombActivated inside UseBombGadget.
-			int stockBefore = player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad;
+			int stockBefore = GadgetStock();
 
 			if (transform.name == "Button_Bomb"){
 				UseBombGadget();
@@ -107,7 +115,7 @@ public class StashSelection : MonoBehaviour {
 				UseEnergyGadget();
 			} 	
 
-			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad < stockBefore) {
+			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && GadgetStock() < stockBefore) {
 				netGrading.reportGadgetUseByPlayer();
 			}
 		}
@@ -125,7 +133,7 @@ public class StashSelection : MonoBehaviour {
 
 		if(!gadgetButton.powerIsBeingActivate){
 			
-			int stockBefore = player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad;
+			int stockBefore = GadgetStock();
 			
 			if (transform.name == "Button_Bomb"){
 				UseBombGadget();
@@ -143,7 +151,7 @@ public class StashSelection : MonoBehaviour {
 				UseEnergyGadget();
 			} 	
 			
-			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && player1.ExtensionCantidad + player1.MultiCantidad + player1.RefilCantidad < stockBefore) {
+			if(currentGame == GameType.onlinematch && transform.name != "Button_Bomb" && GadgetStock() < stockBefore) {
 				netGrading.reportGadgetUseByPlayer();
 			}
 		}
