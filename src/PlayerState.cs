@@ -566,6 +566,8 @@ public class PlayerState : MonoBehaviour {
     // Un jugador 1 de un juego casual carga los atributos de poder
     // *********************************************************
     public void leerStash() { 
+        // Cleared first, so only the madness and gmadness split branches below leave it true.
+        this.isGadgedMadness = false;
         if (currentGame == GameType.split) {
             if (isHuman == true && isPlayer2 == true) {
                 LoadSplitPowerStash("P2");
@@ -622,10 +624,6 @@ public class PlayerState : MonoBehaviour {
                 RefilCantidad = EncryptedPlayerPrefs.GetInt("Refill", 0);
             }
         }
-
-        // Always cleared at the end, so the madness and gmadness split branches above set true
-        // only for a moment.
-        this.isGadgedMadness = false;
     }
 
     // SPLIT SCREEN

@@ -523,6 +523,24 @@ frames 2
 	}
 
 	[Fact]
+	public void AGadgetMadnessUnitFillsTheStashForTheMatchAndLeavesTheSavedStashAlone()
+	{
+		UnityEngine.Random.seed = 4;
+		Harness.Run(FirstLaunch);
+		Menu("set InputDebug UIInput text \"Unlock gadgets\"\nsend MenuPrefs ConsoleOnSubmit\nsend ButtonTournament OnClick\nframes 1\nsend Button_MrTee/Select OnClick\nsend Button_Play OnClick\nframes 1\n");
+		EncryptedPlayerPrefs.SetInt("Gmadness", 1);
+		EncryptedPlayerPrefs.SetInt("Bomb", 3);
+		Loader(true);
+		Match(Yoko);
+		new Table().Play(() => Get<Estados>("GameState").Estado == 1);
+		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("Gmadness"));
+		Harness.More("send Button_Bomb OnClick\nframes 1\n");
+		Assert.Equal("x98", Label("LabelLeft_Bomb"));
+		Assert.Equal(3, EncryptedPlayerPrefs.GetInt("Bomb"));
+		Assert.Empty(EngineLoop.Exceptions);
+	}
+
+	[Fact]
 	public void DetonatorBlowsTheBombOnTheOpponentsSideAndTheSuperButtonArmsASuperShot()
 	{
 		UnityEngine.Random.seed = 4;
