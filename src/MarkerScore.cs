@@ -187,8 +187,8 @@ public class MarkerScore : MonoBehaviour
         }
         playerMovement = (MouseMovement)GameObject.Find("Player1").GetComponent("MouseMovement");
 
-        // Frenzy mode rebinds the same fields to the ScoreFrenzy copies, but the power light is
-        // still taken from the ScoreMarker set.
+        // Frenzy mode rebinds the same fields to the ScoreFrenzy copies, but the power light and
+        // the power marker's second timer are still taken from the ScoreMarker set.
         if (markerFrenzy){
             Marker2x = GameObject.Find("ScoreFrenzy/Marker2x");
             MarkerTime2x = GameObject.Find("ScoreFrenzy/Marker2x/Marker_Time");
@@ -206,6 +206,7 @@ public class MarkerScore : MonoBehaviour
             MarkerTimePower = GameObject.Find("ScoreFrenzy/MarkerPower/Marker_Time");
             MarkerCenterPower = GameObject.Find("ScoreFrenzy/MarkerPower/Marker_centro");
             MarkerPowerLight = GameObject.Find("ScoreMarker/MarkerPower/MarkerPowerLight");
+            MarkerTimeFrenzy2 = GameObject.Find("ScoreMarker/MarkerFrenzy/Marker_Time2");
             MarkerCoin = GameObject.Find("ScoreFrenzy/MarkerCoin");
             MarkerTimeCoin = GameObject.Find("ScoreFrenzy/MarkerCoin/Marker_Time");
             MarkerCenterCoin = GameObject.Find("ScoreFrenzy/MarkerCoin/Marker_centro");
