@@ -670,7 +670,8 @@ public class CharControllerMove : MonoBehaviour {
   // Sets up the correct animation the character has to do. When talking about Hal
   private IEnumerator TriggerHalAnimation() {
 
-    // The smash and superpower waits happen before isAbleToAnimate is cleared.
+    // The smash and superpower waits happen before isAbleToAnimate is cleared, so Update starts
+    // one of these each frame meanwhile; once one of them has swung, the rest end here.
     if (ball.isSmashShot) {
       yield return new WaitForSeconds(0.35f);
     }
@@ -678,6 +679,8 @@ public class CharControllerMove : MonoBehaviour {
     if (ball.getTimeForSuperpower ()) {
       yield return new WaitForSeconds (1.5f);
     }
+
+    if (!isAbleToAnimate) yield break;
 
     if (ball.getInfo == true && estados.turno==2) {
       isAbleToAnimate = false;
@@ -810,6 +813,7 @@ public class CharControllerMove : MonoBehaviour {
   // Sets up the correct animation the character has to do. When talking about Slay
   private IEnumerator TriggerSlayAnimation() {
 
+      // As with Hal, only the first of the coroutines started during these waits swings.
       if (ball.isSmashShot) {
         yield return new WaitForSeconds(0.35f);
       }
@@ -817,6 +821,8 @@ public class CharControllerMove : MonoBehaviour {
       if (ball.getTimeForSuperpower ()) {
         yield return new WaitForSeconds (1.5f);
       }
+
+      if (!isAbleToAnimate) yield break;
 
       float elapsed = Mathf.Abs(Time.deltaTime - timer);
     
