@@ -266,7 +266,7 @@ public class CharControllerMove : MonoBehaviour {
       intro = slay.Taunt01;
       outroWin = slay.Taunt01;
       outroLose = slay.Taunt02;
-      centerHit = slay.NearHit;
+      right02Hit = slay.NearHit;
       serveHit = slay.ServeHit;
       hitShrinkSound = slay.hitShrinkSound;
       serveSound = slay.serveSound;

@@ -296,6 +296,10 @@ frames 2
 		Assert.True(Active("PanelWin"));
 		Assert.Equal(11, Get<PuntosScript>("GameState").GetPuntosJugador());
 		Assert.Contains("Hit01", table.Clips);
+		// The near swing waits for the ball less Slay's hit frame (3 at 30 a second).
+		var hitTimes = (System.Collections.Hashtable)typeof(CharControllerMove).GetField("hashtableAnimationLength",
+			System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Get<CharControllerMove>("Enemy"));
+		Assert.Equal(0.1f, (float)hitTimes[Get<Slay>("Enemy/Character").Near]);
 		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("currentmatchsingularity"));
 		Assert.Empty(EngineLoop.Exceptions);
 	}
