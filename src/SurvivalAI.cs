@@ -621,15 +621,16 @@ public class SurvivalAI : MonoBehaviour {
         }
 
         // This runs only at multiples of 25, so for sensei the time scale drops at 150, 200, 250
-        // and so on. Other characters lose 0.1 every 25 hits, e.g. 1.0 to 0.9 at 25.
+        // and so on. Other characters lose 0.1 every 25 hits, e.g. 1.0 to 0.9 at 25. It stops at
+        // 0.1, as a scale of 0 or less gives the shots no flight time.
         if (currentCharacter == "sensei") {
             if (hitCount > 100 && hitCount % 50 == 0)
             {
-                hitTimeScale -= 0.1f;
+                hitTimeScale = Mathf.Max(hitTimeScale - 0.1f, 0.1f);
             }
         }
         else {
-            hitTimeScale -= 0.1f;
+            hitTimeScale = Mathf.Max(hitTimeScale - 0.1f, 0.1f);
         }
         
     }
