@@ -325,6 +325,7 @@ public class MarkerScore : MonoBehaviour
 						{"z", 0}, 
 						{"time", qmTime}, 
 						{"oncomplete", "MarkerIn"}, 
+						{"name", "NxtTimer"}, 
 						{"oncompletetarget", gameObject}
                     });
 
@@ -364,6 +365,7 @@ public class MarkerScore : MonoBehaviour
 						{"z", 0}, 
 						{"time", nextMarkerTime},
 						{"oncomplete", "MarkerIn"}, 
+						{"name", "NxtTimer"}, 
 						{"oncompletetarget", gameObject}
 				});
 
@@ -574,6 +576,7 @@ public class MarkerScore : MonoBehaviour
 			{"delay", 1f}, 
 			{"easetype", "easeInQuad"}, 
 			{"oncomplete", "MarkerOut"}, 
+			{"name", "MkrTimer"}, 
 			{"oncompletetarget", MarkerObject}
 		});
 
@@ -843,8 +846,7 @@ public class MarkerScore : MonoBehaviour
 			{"oncompletetarget", gameObject}
 		});
         
-        // These tweens are stopped by name, so they only take effect on tweens that carry these
-        // names.
+        // Stops the marker's lifetime, the wait for the next marker and the entry tween.
         iTween.StopByName(MarkerCenter, "MkrTimer");
         iTween.StopByName(gameObject, "NxtTimer");
         iTween.StopByName(Marker, "MarkerActive");
