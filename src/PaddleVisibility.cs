@@ -487,7 +487,7 @@ public class PaddleVisibility : MonoBehaviour
 			iTweenEvent.GetEvent(gameObject, "minscalepaddle").Play();
 			isPaddlePowered = false;
 			isPowerActivated = false;
-			paddleEffect.GetComponent<BigPaddleEffect>().BigPaddleGrow();
+			paddleEffect.GetComponent<BigPaddleEffect>().BigPaddleShrinnk();
 			playerCollider.size = new Vector3 (playerCollider.size.x, playerCollider.size.y, paddleDefaultBoxSizeZ);
 			
 			
@@ -503,7 +503,7 @@ public class PaddleVisibility : MonoBehaviour
 			iTweenEvent.GetEvent(gameObject, "minscalepaddle").Play();
 			isPaddlePowered = false;
 			isPowerActivated = false;
-			paddleEffect.GetComponent<BigPaddleEffect>().BigPaddleGrow();
+			paddleEffect.GetComponent<BigPaddleEffect>().BigPaddleShrinnk();
 			player.GetComponent<Collider>().enabled = true;
 			playerCollider.size = new Vector3 (playerCollider.size.x, playerCollider.size.y, paddleDefaultBoxSizeZ);
 			

@@ -195,7 +195,14 @@ add Profile/Record ShowPlayerGCStats
 		if (power == "shrink")
 			Assert.True(GameObject.Find("Pared").GetComponent<SurvivalAI>().getShrink());
 		else
+		{
 			Assert.True(GameObject.Find("Player1/Paddle").GetComponent<PaddleVisibility>().IsPaddlePowered);
+			// A ball lost ends the big paddle, and its rings shrink away.
+			Harness.More(Serve + Miss);
+			Assert.False(GameObject.Find("Player1/Paddle").GetComponent<PaddleVisibility>().IsPaddlePowered);
+			Assert.Equal(Vector3.zero, Get("Player1/BigPaddleEffect/Aro1").transform.localScale);
+			Assert.Empty(EngineLoop.Exceptions);
+		}
 	}
 
 	[Fact]
