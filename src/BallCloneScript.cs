@@ -185,8 +185,8 @@ public class BallCloneScript : MonoBehaviour {
 				Bomb2.transform.localScale = new Vector3(0, 0, 0);
 				ball.GetComponent<Renderer>().enabled = false;
 				((TrailRenderer)ball.GetComponent<TrailRenderer>()).enabled = false;
-				ballClone.GetComponent<Renderer>().enabled = false;
-				((TrailRenderer)ballClone.GetComponent<TrailRenderer>()).enabled = false;
+				clone2.GetComponent<Renderer>().enabled = false;
+				((TrailRenderer)clone2.GetComponent<TrailRenderer>()).enabled = false;
 							
 
 		}else if (secondReal) {
@@ -194,8 +194,8 @@ public class BallCloneScript : MonoBehaviour {
 				Bomb.transform.localScale = new Vector3(0, 0, 0);
 				ball.GetComponent<Renderer>().enabled = false;
 				((TrailRenderer)ball.GetComponent<TrailRenderer>()).enabled = false;
-				clone2.GetComponent<Renderer>().enabled = false;
-				((TrailRenderer)clone2.GetComponent<TrailRenderer>()).enabled = false;
+				ballClone.GetComponent<Renderer>().enabled = false;
+				((TrailRenderer)ballClone.GetComponent<TrailRenderer>()).enabled = false;
 				
 		} else { 
 				
