@@ -68,12 +68,13 @@ load MainMenu
 	static string Match(string opponent) { return Harness.More(Script("cup-match.txt") + opponent + Begin); }
 
 	/// <summary>From a first launch: tournament, the cup's button, play, the loading scene, the match scene.</summary>
-	static string StartCup(string cup, string opponent, string console = null)
+	static string StartCup(string cup, string opponent, string console = null, Action saved = null)
 	{
 		debugmostrar.messageMustBeHidden = false; // other runs may have hidden the game's debug lines
 		if (console != null) console = "set InputDebug UIInput text \"" + console + "\"\nsend MenuPrefs ConsoleOnSubmit\n";
-		return Harness.Run(FirstLaunch) + Menu(console + "send ButtonTournament OnClick\nframes 1\nsend " + cup + "/Select OnClick\nsend Button_Play OnClick\nframes 1\n")
-			+ Loader(true) + Match(opponent);
+		string output = Harness.Run(FirstLaunch) + Menu(console + "send ButtonTournament OnClick\nframes 1\nsend " + cup + "/Select OnClick\nsend Button_Play OnClick\nframes 1\n");
+		saved?.Invoke();
+		return output + Loader(true) + Match(opponent);
 	}
 
 	static T Get<T>(string path) where T : Component { return Interpreter.Find(path).GetComponent<T>(); }
@@ -530,12 +531,11 @@ frames 2
 	public void AGadgetMadnessUnitFillsTheStashForTheMatchAndLeavesTheSavedStashAlone()
 	{
 		UnityEngine.Random.seed = 4;
-		Harness.Run(FirstLaunch);
-		Menu("set InputDebug UIInput text \"Unlock gadgets\"\nsend MenuPrefs ConsoleOnSubmit\nsend ButtonTournament OnClick\nframes 1\nsend Button_MrTee/Select OnClick\nsend Button_Play OnClick\nframes 1\n");
-		EncryptedPlayerPrefs.SetInt("Gmadness", 1);
-		EncryptedPlayerPrefs.SetInt("Bomb", 3);
-		Loader(true);
-		Match(Yoko);
+		StartCup("Button_MrTee", Yoko, "Unlock gadgets", () =>
+		{
+			EncryptedPlayerPrefs.SetInt("Gmadness", 1);
+			EncryptedPlayerPrefs.SetInt("Bomb", 3);
+		});
 		new Table().Play(() => Get<Estados>("GameState").Estado == 1);
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("Gmadness"));
 		Harness.More("send Button_Bomb OnClick\nframes 1\n");
